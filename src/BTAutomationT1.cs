@@ -22,7 +22,7 @@ internal BTAutomationT1(Behave.Runtime.IAgent agent, Behave.Runtime.ICollection 
 		Behave.Runtime.Core.Init();
         base.ActiveCollection = collection;
         base.ActiveContext = (int)21;
-        base.LastTickedAction = base.LastTicked = base.ActiveID = (int)BLAutomation.ActionType.Meta;
+        base.LastTickedAction = base.LastTicked = base.ActiveID = (int)BLAutomation.ActionType.Unknown;
         base.LastTickedDecorator = (int)62;
         this.ActiveComponent = -1;
         base.TickInit = base.TickActive = false;
@@ -138,7 +138,7 @@ public override void Reset(Behave.Runtime.IAgent agent, Behave.Runtime.Tree send
 		base.ActiveData = null;
 		base.ActiveAgent = null;
 		// Restores the same defaults the constructor sets.
-		base.LastTickedAction = base.LastTicked = (int)BLAutomation.ActionType.Meta;
+		base.LastTickedAction = base.LastTicked = (int)BLAutomation.ActionType.Unknown;
 		base.LastTickedDecorator = (int)62;
 		base.ActiveContext = (int)21;
 	}
@@ -154,7 +154,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 		switch (id)
 		{
 		
-		case (int)BLAutomation.ActionType.CanStoreItemAction:
+		case (int)BLAutomation.ActionType.CanStoreItem:
 		
 			// Lookup order: an assigned forward, then the typed agent, then the generic agent
 			// (tick path only).
@@ -175,9 +175,8 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 					}
 				}
 				
-				// An init that reports Running ends this call. The caller then clears its init
-				// flag, so the next call goes straight to the tick handler.
-				if (rst == BehaveResult.Running)
+				// An init that reports Failure skips the tick handler and is the result.
+				if (rst == BehaveResult.Failure)
 					break;
 			}
 			
@@ -200,7 +199,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 			
 			break;
 		
-		case (int)BLAutomation.ActionType.HarvestAction:
+		case (int)BLAutomation.ActionType.Harvest:
 		
 			if (init)
 			{
@@ -217,7 +216,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 					}
 				}
 				
-				if (rst == BehaveResult.Running)
+				if (rst == BehaveResult.Failure)
 					break;
 			}
 			
@@ -240,7 +239,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 			
 			break;
 		
-		case (int)BLAutomation.ActionType.SelectRandomCollectContractAction:
+		case (int)BLAutomation.ActionType.SelectRandomCollectContract:
 		
 			if (init)
 			{
@@ -257,7 +256,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 					}
 				}
 				
-				if (rst == BehaveResult.Running)
+				if (rst == BehaveResult.Failure)
 					break;
 			}
 			
@@ -280,7 +279,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 			
 			break;
 		
-		case (int)BLAutomation.ActionType.SelectVTCollectContractAction:
+		case (int)BLAutomation.ActionType.SelectVTCollectContract:
 		
 			if (init)
 			{
@@ -297,7 +296,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 					}
 				}
 				
-				if (rst == BehaveResult.Running)
+				if (rst == BehaveResult.Failure)
 					break;
 			}
 			
@@ -330,7 +329,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 		}
 		
 		// Clears the per-call id and parameters so they do not leak into the next call.
-		base.ActiveID = (int)BLAutomation.ActionType.Meta;
+		base.ActiveID = (int)BLAutomation.ActionType.Unknown;
 		base.ActiveStringParameter = string.Empty;
 		base.ActiveFloatParameter = 0;
 		return rst;
@@ -344,7 +343,7 @@ public override void ResetAgent(int id, Behave.Runtime.Tree sender, string strin
 		switch (id)
 		{
 		
-		case (int)BLAutomation.ActionType.CanStoreItemAction:
+		case (int)BLAutomation.ActionType.CanStoreItem:
 			
 			if (this.ARFCanStoreItem != null)
 			{
@@ -365,7 +364,7 @@ public override void ResetAgent(int id, Behave.Runtime.Tree sender, string strin
 		
 			break;
 		
-		case (int)BLAutomation.ActionType.HarvestAction:
+		case (int)BLAutomation.ActionType.Harvest:
 			
 			if (this.ARFHarvest != null)
 			{
@@ -386,7 +385,7 @@ public override void ResetAgent(int id, Behave.Runtime.Tree sender, string strin
 		
 			break;
 		
-		case (int)BLAutomation.ActionType.SelectRandomCollectContractAction:
+		case (int)BLAutomation.ActionType.SelectRandomCollectContract:
 			
 			if (this.ARFSelectRandomCollectContract != null)
 			{
@@ -407,7 +406,7 @@ public override void ResetAgent(int id, Behave.Runtime.Tree sender, string strin
 		
 			break;
 		
-		case (int)BLAutomation.ActionType.SelectVTCollectContractAction:
+		case (int)BLAutomation.ActionType.SelectVTCollectContract:
 			
 			if (this.ARFSelectVTCollectContract != null)
 			{
@@ -435,7 +434,7 @@ public override void ResetAgent(int id, Behave.Runtime.Tree sender, string strin
 		
 		}
 		
-		base.ActiveID = (int)BLAutomation.ActionType.Meta;
+		base.ActiveID = (int)BLAutomation.ActionType.Unknown;
 		base.ActiveStringParameter = string.Empty;
 		base.ActiveFloatParameter = 0;
 	}
@@ -445,19 +444,19 @@ public override bool SetInitForward(int id, Behave.Runtime.TickForward forward)
 		switch (id)
 		{
 		
-		case (int)BLAutomation.ActionType.CanStoreItemAction:
+		case (int)BLAutomation.ActionType.CanStoreItem:
 			this.AIFCanStoreItem = forward;
 			break;
 		
-		case (int)BLAutomation.ActionType.HarvestAction:
+		case (int)BLAutomation.ActionType.Harvest:
 			this.AIFHarvest = forward;
 			break;
 		
-		case (int)BLAutomation.ActionType.SelectRandomCollectContractAction:
+		case (int)BLAutomation.ActionType.SelectRandomCollectContract:
 			this.AIFSelectRandomCollectContract = forward;
 			break;
 		
-		case (int)BLAutomation.ActionType.SelectVTCollectContractAction:
+		case (int)BLAutomation.ActionType.SelectVTCollectContract:
 			this.AIFSelectVTCollectContract = forward;
 			break;
 
@@ -474,19 +473,19 @@ public override bool SetTickForward(int id, Behave.Runtime.TickForward forward)
 		switch (id)
 		{
 		
-		case (int)BLAutomation.ActionType.CanStoreItemAction:
+		case (int)BLAutomation.ActionType.CanStoreItem:
 			this.ATFCanStoreItem = forward;
 			break;
 		
-		case (int)BLAutomation.ActionType.HarvestAction:
+		case (int)BLAutomation.ActionType.Harvest:
 			this.ATFHarvest = forward;
 			break;
 		
-		case (int)BLAutomation.ActionType.SelectRandomCollectContractAction:
+		case (int)BLAutomation.ActionType.SelectRandomCollectContract:
 			this.ATFSelectRandomCollectContract = forward;
 			break;
 		
-		case (int)BLAutomation.ActionType.SelectVTCollectContractAction:
+		case (int)BLAutomation.ActionType.SelectVTCollectContract:
 			this.ATFSelectVTCollectContract = forward;
 			break;
 
@@ -502,19 +501,19 @@ public override bool SetResetForward(int id, Behave.Runtime.ResetForward forward
 		switch (id)
 		{
 		
-		case (int)BLAutomation.ActionType.CanStoreItemAction:
+		case (int)BLAutomation.ActionType.CanStoreItem:
 			this.ARFCanStoreItem = forward;
 			break;
 		
-		case (int)BLAutomation.ActionType.HarvestAction:
+		case (int)BLAutomation.ActionType.Harvest:
 			this.ARFHarvest = forward;
 			break;
 		
-		case (int)BLAutomation.ActionType.SelectRandomCollectContractAction:
+		case (int)BLAutomation.ActionType.SelectRandomCollectContract:
 			this.ARFSelectRandomCollectContract = forward;
 			break;
 		
-		case (int)BLAutomation.ActionType.SelectVTCollectContractAction:
+		case (int)BLAutomation.ActionType.SelectVTCollectContract:
 			this.ARFSelectVTCollectContract = forward;
 			break;
 
@@ -546,8 +545,8 @@ private Behave.Runtime.BehaveResult Tick0(Behave.Runtime.Tree sender)
 		SetActiveComponent(0);
 		// The call goes through sender, so forwards assigned on the calling tree are the ones that
 		// apply.
-		Behave.Runtime.BehaveResult rst = sender.TickAgent( (int)BLAutomation.ActionType.HarvestAction,this.init0, sender, string.Empty, 0);
-		sender.LastTickedAction = sender.LastTicked = (int)BLAutomation.ActionType.HarvestAction;
+		Behave.Runtime.BehaveResult rst = sender.TickAgent( (int)BLAutomation.ActionType.Harvest,this.init0, sender, string.Empty, 0);
+		sender.LastTickedAction = sender.LastTicked = (int)BLAutomation.ActionType.Harvest;
 		// For example, Running → false, so the next tick continues the harvest without
 		// re-initialising it.
 		this.init0 = !(rst == BehaveResult.Running);
@@ -570,7 +569,7 @@ private void Reset0(Behave.Runtime.Tree sender)
 		// single finish.
 		if (this.rst0 == false) return;
 		this.init0 = true;
-		sender.ResetAgent((int)BLAutomation.ActionType.HarvestAction, sender, string.Empty, 0);
+		sender.ResetAgent((int)BLAutomation.ActionType.Harvest, sender, string.Empty, 0);
 		this.rst0 = false;
 	}
 

@@ -1,6 +1,5 @@
 using System;
 using Behave.Runtime;
-using Behave.Runtime.Extensions;
 
 /// <summary>
 /// Behaviour tree "WorldDecorCollection". It is a sequence that runs action 57 (should collect),

@@ -1,6 +1,5 @@
 using System;
 using Behave.Runtime;
-using Behave.Runtime.Extensions;
 
 /// <summary>
 /// Behaviour tree "Storage". It is a sequence that runs action 30 (can resize) and then 47

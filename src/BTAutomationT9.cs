@@ -1,4 +1,4 @@
-using BAAutomation = BLAutomation.BAAutomation;
+using BAAutomation = BAAutomation_BLAutomation;
 
 public class BTAutomationT9
     : Behave.Runtime.Tree

@@ -276,8 +276,8 @@ public class BLAutomation {
     }
 
     /// <summary>
-    /// These values are repeated as raw integers in BLAutomationC0.Get, so renumbering them means
-    /// updating the case labels 16 and 17 there as well.
+    /// These values are repeated as raw integers in BLAutomationC0.Get, Set and SetForward, so
+    /// renumbering them means updating the case labels 16 and 17 there as well.
     /// </summary>
     public enum RecordType : int
     {
@@ -415,4 +415,23 @@ class BLAutomationC0 : ICollection {
         case 17 /*PlantCheckDone*/: return G1 != null ? G1(this, 17) : F1;
         case 16 /*HarvestCheckDone*/: return G0 != null ? G0(this, 16) : F0;
     } return fc != null ? fc.Get(id) : -1f; }
+
+    /// <summary>
+    /// Stores the value for a record id. A setter delegate, when set, receives it instead of the
+    /// stored float. Ids not handled here go to the fallback collection, and with no fallback
+    /// nothing is stored.
+    /// </summary>
+    public void Set(int id, float value) { switch(id) {
+        case 17 /*PlantCheckDone*/: if(S1 != null) S1(this, 17, value); else F1 = value; return;
+        case 16 /*HarvestCheckDone*/: if(S0 != null) S0(this, 16, value); else F0 = value; return;
+    } if(fc != null) fc.Set(id, value); }
+
+    /// <summary>
+    /// Gives a record its getter and setter delegates; null clears one. Ids not handled here go to
+    /// the fallback collection, and with no fallback the result is false.
+    /// </summary>
+    public bool SetForward(int id, GetForward get, SetForward set) { switch(id) {
+        case 17 /*PlantCheckDone*/: G1 = get; S1 = set; return true;
+        case 16 /*HarvestCheckDone*/: G0 = get; S0 = set; return true;
+    } return fc != null && fc.SetForward(id, get, set); }
 }

@@ -1,0 +1,337 @@
+using System;
+using Behave.Runtime;
+
+/// <summary>
+/// Behaviour tree "StartContract". It is a sequence of the reference tree ShouldStartContract
+/// (ref1), then action 44 (plant). ref1 dispatches its actions through sender, so this tree
+/// handles its ids 56 and 60 as well.
+/// </summary>
+public class BTAutomationT2 : Tree
+{
+#region Cache
+
+// Action Components
+private TickForward AIFPlant;
+private TickForward ATFPlant;
+private ResetForward ARFPlant;
+private TickForward AIFSelectVTStartContract;
+private TickForward ATFSelectVTStartContract;
+private ResetForward ARFSelectVTStartContract;
+private TickForward AIFTestStartContract;
+private TickForward ATFTestStartContract;
+private ResetForward ARFTestStartContract;
+
+#endregion
+
+internal BTAutomationT2(IAgent agent, ICollection collection, bool reflectAgent)
+{
+    Core.Init();
+    ActiveCollection = collection;
+    ActiveContext = 21;
+    int temp = 61;
+    LastTickedAction = temp;
+    LastTicked = temp;
+    ActiveID = temp;
+    LastTickedDecorator = 62;
+    ActiveComponent = -1;
+    
+    bool boolean = false;
+    TickInit = boolean;
+    TickActive = boolean;
+
+    Init(agent);
+    
+
+    if(reflectAgent) ReflectForwards(agent as object);
+            
+}
+internal BTAutomationT2(IAgent agent, ICollection collection) : this(agent, collection, true) { }
+internal BTAutomationT2(BAAutomation_BLAutomation agent, ICollection collection) : this((IAgent)agent, collection, false) { }
+private bool init2 = true;
+private BTAutomationT4 ref1 = new BTAutomationT4();
+internal BTAutomationT2()
+{
+    Core.Init();
+}
+private static int[] sa = new int[3] { 44, 56, 60 };
+public override Type LibraryActions { get { return typeof(BLAutomation.ActionType); } }
+public override string Name { get { return "StartContract"; } }
+public override string ToString() { return Name; }
+
+private void SetActiveComponent(int id)
+{
+ActiveComponent = id;
+int temp = id;
+switch(temp)
+{
+case 1: ActiveReferenceTree = ref1; break;
+default: ActiveReferenceTree = null; break;
+}
+}
+
+public override BehaveResult Tick(IAgent agent, Tree sender, object data)
+{
+TickActive = true;
+ActiveAgent = agent;
+ActiveData = data;
+LastTickTime = Resources.Time;
+BehaveResult __result = Tick0(sender);
+ActiveData = null;
+ActiveAgent = null;
+TickActive = false;
+if(ResetRequest) Reset(agent, sender, data);
+return __result;
+}
+public override void Reset(IAgent agent, Tree sender, object data)
+{
+if(TickActive)
+{
+    ResetRequest = true;
+    return;
+}
+ResetRequest = false;
+ActiveAgent = agent;
+ActiveData = data;
+Reset0(sender);
+ActiveData = null;
+ActiveAgent = null;
+int temp = 61;
+LastTickedAction = temp;
+LastTicked = temp;
+LastTickedDecorator = 62;
+ActiveContext = 21;
+}
+public override BehaveResult TickAgent(int id, bool init, Tree sender, string stringParameter, float floatParameter)
+{
+	BehaveResult result = BehaveResult.Success;
+	ActiveID = id;
+	TickInit = init;
+	ActiveStringParameter = stringParameter;
+	ActiveFloatParameter = floatParameter;
+	int _r = id;
+	switch(_r)
+	{
+	case 44:
+		if(init)
+		{
+			if(AIFPlant != null) result = AIFPlant(sender);
+			else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitPlantAction(sender);
+			if(result == BehaveResult.Failure) break;
+		}
+		if(ATFPlant != null) result = ATFPlant(sender);
+		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickPlantAction(sender);
+		else result = sender.ActiveAgent.Tick(sender);
+		break;
+	case 56:
+		if(init)
+		{
+			if(AIFSelectVTStartContract != null) result = AIFSelectVTStartContract(sender);
+			else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitSelectVTStartContractAction(sender);
+			if(result == BehaveResult.Failure) break;
+		}
+		if(ATFSelectVTStartContract != null) result = ATFSelectVTStartContract(sender);
+		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickSelectVTStartContractAction(sender);
+		else result = sender.ActiveAgent.Tick(sender);
+		break;
+	case 60:
+		if(init)
+		{
+			if(AIFTestStartContract != null) result = AIFTestStartContract(sender);
+			else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitTestStartContractAction(sender);
+			if(result == BehaveResult.Failure) break;
+		}
+		if(ATFTestStartContract != null) result = ATFTestStartContract(sender);
+		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickTestStartContractAction(sender);
+		else result = sender.ActiveAgent.Tick(sender);
+		break;
+	default:
+		Resources.LogError("Tree evaluation error: Invalid ID: " + id);
+		result = BehaveResult.Failure;
+		break;
+	}
+	ActiveID = 61;
+	ActiveStringParameter = string.Empty;
+	ActiveFloatParameter = 0.0f;
+	return result;
+}
+public override void ResetAgent(int id, Tree sender, string stringParameter, float floatParameter)
+{
+ActiveID = id;
+ActiveStringParameter = stringParameter;
+ActiveFloatParameter = floatParameter;
+int _r = id;
+switch(_r)
+{
+case 44:
+	if(ARFPlant != null) ARFPlant(sender);
+	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetPlantAction(sender);
+	else sender.ActiveAgent.Reset(sender);
+	break;
+case 56:
+	if(ARFSelectVTStartContract != null) ARFSelectVTStartContract(sender);
+	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetSelectVTStartContractAction(sender);
+	else sender.ActiveAgent.Reset(sender);
+	break;
+case 60:
+	if(ARFTestStartContract != null) ARFTestStartContract(sender);
+	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetTestStartContractAction(sender);
+	else sender.ActiveAgent.Reset(sender);
+	break;
+}
+ActiveID = 61;
+ActiveStringParameter = string.Empty;
+ActiveFloatParameter = 0.0f;
+}
+public override bool SetInitForward(int id, TickForward forward)
+{
+int _r = id;
+switch(_r)
+{
+case 44:
+AIFPlant = forward;
+break;
+case 56:
+AIFSelectVTStartContract = forward;
+break;
+case 60:
+AIFTestStartContract = forward;
+break;
+default:
+return false;
+}
+return true;
+}
+public override bool SetTickForward(int id, TickForward forward)
+{
+int _r = id;
+switch(_r)
+{
+case 44:
+ATFPlant = forward;
+break;
+case 56:
+ATFSelectVTStartContract = forward;
+break;
+case 60:
+ATFTestStartContract = forward;
+break;
+default:
+return false;
+}
+return true;
+}
+public override bool SetResetForward(int id, ResetForward forward)
+{
+int _r = id;
+switch(_r)
+{
+case 44:
+ARFPlant = forward;
+break;
+case 56:
+ARFSelectVTStartContract = forward;
+break;
+case 60:
+ARFTestStartContract = forward;
+break;
+default:
+return false;
+}
+return true;
+}
+public override void ReflectForwards(object target)
+{
+if(target != null)
+{
+ReflectForwards(target, 44, "PlantAction");
+ReflectForwards(target, 56, "SelectVTStartContractAction");
+ReflectForwards(target, 60, "TestStartContractAction");
+}
+}
+
+#region Components
+private int idx0 = 0; private bool rst0 = false;
+/// <summary>
+/// Sequence node: the reference tree Tick1, then Tick2 (44). A child success advances idx0
+/// and returns Running, so the next child runs on the following tick.
+/// </summary>
+private BehaveResult Tick0(Tree sender)
+{
+rst0 = true; SetActiveComponent(0);
+BehaveResult __result; switch(idx0)
+{
+case 0:
+	__result = Tick1(sender);
+break;
+case 1:
+	__result = Tick2(sender);
+break;
+default:
+	Reset0(sender); return BehaveResult.Success;
+}
+switch(__result)
+{
+case BehaveResult.Success:
+	if(++idx0 >= 2)
+    {
+	Reset0(sender); return BehaveResult.Success;
+	}
+	return BehaveResult.Running;
+
+case BehaveResult.Failure:
+	Reset0(sender); return BehaveResult.Failure;
+}
+return BehaveResult.Running;
+}
+private void Reset0(Tree sender)
+{
+if(!rst0) return; idx0 = 0;
+Reset1(sender);
+Reset2(sender);
+rst0 = false;
+}
+private bool rst1 = false;
+private BehaveResult Tick1(Tree sender)
+{
+rst1 = true; SetActiveComponent(1);
+
+switch(ref1.Tick(sender.ActiveAgent, sender, sender.ActiveData))
+{
+case BehaveResult.Success:
+	Reset1(sender); return BehaveResult.Success;
+case BehaveResult.Failure:
+	Reset1(sender); return BehaveResult.Failure;
+}
+return BehaveResult.Running;
+}
+private void Reset1(Tree sender)
+{
+if(!rst1) return;
+ref1.Reset(sender.ActiveAgent, sender, sender.ActiveData);
+rst1 = false;
+}
+private bool rst2 = false;
+private BehaveResult Tick2(Tree sender)
+{
+rst2 = true; SetActiveComponent(2);
+
+BehaveResult __result = sender.TickAgent(44, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = 44; sender.LastTicked = 44; ;
+init2 = (__result != BehaveResult.Running);
+switch(__result)
+{
+case BehaveResult.Success:
+	Reset2(sender); return BehaveResult.Success;
+case BehaveResult.Failure:
+	Reset2(sender); return BehaveResult.Failure;
+}
+return BehaveResult.Running;
+}
+private void Reset2(Tree sender)
+{
+if(!rst2) return;
+init2 = true;
+sender.ResetAgent(44, sender, string.Empty, 0.0f);
+rst2 = false;
+}
+#endregion
+}
