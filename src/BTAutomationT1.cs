@@ -632,9 +632,7 @@ private Behave.Runtime.BehaveResult Tick2(Behave.Runtime.Tree sender)
 			return Behave.Runtime.BehaveResult.Running;
 		default:
 			this.Reset2(sender);
-			// This returns ref1's result, not the harvest's. For example, ref1 Success followed by
-			// harvest Failure yields Success.
-			return rst;
+			return Behave.Runtime.BehaveResult.Failure;
 		}
 	}
 

@@ -350,7 +350,7 @@ public class BTAutomationT6 : Tree
     {
       case BehaveResult.Success: Reset2(sender); return BehaveResult.Running;
       case BehaveResult.Running: return BehaveResult.Running;
-      default: Reset2(sender); return res;
+      default: Reset2(sender); return BehaveResult.Failure;
     }
   }
   private void Reset2(Tree sender)

@@ -33,8 +33,8 @@ public class TreeTests
             "SelectVTCollectContract => Running",
             "CanStoreItem CanStoreItem Harvest => Running",
             "SelectVTCollectContract => Running");
-        // A failed harvest ends the tree with the second check's result.
-        Assert.Equal("CanStoreItem CanStoreItem Harvest => Success",
+        // A failed harvest ends the tree with the harvest's Failure, though both checks succeeded.
+        Assert.Equal("CanStoreItem CanStoreItem Harvest => Failure",
             new RecordingAgent("Harvest").Run(TreeType.CollectContract)[3]);
     }
 
@@ -46,7 +46,7 @@ public class TreeTests
     [Fact]
     public void FailedHarvestInitSkipsTheHarvest()
     {
-        Assert.Equal("CanStoreItem CanStoreItem => Success", new HarvestInitFails().Run(TreeType.CollectContract)[3]);
+        Assert.Equal("CanStoreItem CanStoreItem => Failure", new HarvestInitFails().Run(TreeType.CollectContract)[3]);
     }
 
     [Fact]
@@ -69,8 +69,9 @@ public class TreeTests
     [Fact]
     public void BuildLoopsUntilNoBuildingIsSelected()
     {
+        // The build succeeded, but the failed SelectBuilding is the result.
         Ticks(new RecordingAgent("SelectBuilding").Run(TreeType.Build),
-            "NeedsToBuild CanBuild => Running", "NeedsToBuild Build SelectBuilding => Success");
+            "NeedsToBuild CanBuild => Running", "NeedsToBuild Build SelectBuilding => Failure");
     }
 
     [Fact]
