@@ -27,16 +27,11 @@ internal BTAutomationT12(IAgent agent, ICollection collection, bool reflectAgent
     Core.Init();
     ActiveCollection = collection;
     ActiveContext = 21;
-    int temp = 61;
-    LastTickedAction = temp;
-    LastTicked = temp;
-    ActiveID = temp;
+    LastTickedAction = LastTicked = ActiveID = 61;
     LastTickedDecorator = 62;
     ActiveComponent = -1;
     
-    bool boolean = false;
-    TickInit = boolean;
-    TickActive = boolean;
+    TickInit = TickActive = false;
 
     Init(agent);
     
@@ -65,7 +60,6 @@ public override string ToString() { return Name; }
 private void SetActiveComponent(int id)
 {
 ActiveComponent = id;
-int temp = id;
 ActiveReferenceTree = null;
 }
 
@@ -99,9 +93,7 @@ ActiveData = data;
 Reset0(sender);
 ActiveData = null;
 ActiveAgent = null;
-int temp = 61;
-LastTickedAction = temp;
-LastTicked = temp;
+LastTickedAction = LastTicked = 61;
 LastTickedDecorator = 62;
 ActiveContext = 21;
 }
@@ -112,8 +104,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 	TickInit = init;
 	ActiveStringParameter = stringParameter;
 	ActiveFloatParameter = floatParameter;
-	int _r = id;
-	switch(_r)
+	switch(id)
 	{
 	case 33:
 		// The init handler runs only on the first tick of a run. If it fails, the tick handler is
@@ -170,9 +161,8 @@ public override void ResetAgent(int id, Tree sender, string stringParameter, flo
 ActiveID = id;
 ActiveStringParameter = stringParameter;
 ActiveFloatParameter = floatParameter;
-int _r = id;
 // Unlike TickAgent, this ignores an unknown id without logging.
-switch(_r)
+switch(id)
 {
 case 33:
 	if(ARFCollectWorldDecor != null) ARFCollectWorldDecor(sender);
@@ -196,8 +186,7 @@ ActiveFloatParameter = 0.0f;
 }
 public override bool SetInitForward(int id, TickForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 33:
 AIFCollectWorldDecor = forward;
@@ -216,8 +205,7 @@ return true;
 }
 public override bool SetTickForward(int id, TickForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 33:
 ATFCollectWorldDecor = forward;
@@ -235,8 +223,7 @@ return true;
 }
 public override bool SetResetForward(int id, ResetForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 33:
 ARFCollectWorldDecor = forward;

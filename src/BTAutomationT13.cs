@@ -24,16 +24,11 @@ internal BTAutomationT13(IAgent agent, ICollection collection, bool reflectAgent
     Core.Init();
     ActiveCollection = collection;
     ActiveContext = 21;
-    int temp = 61;
-    LastTickedAction = temp;
-    LastTicked = temp;
-    ActiveID = temp;
+    LastTickedAction = LastTicked = ActiveID = 61;
     LastTickedDecorator = 62;
     ActiveComponent = -1;
     
-    bool boolean = false;
-    TickInit = boolean;
-    TickActive = boolean;
+    TickInit = TickActive = false;
 
     Init(agent);
     
@@ -61,7 +56,6 @@ public override string ToString() { return Name; }
 private void SetActiveComponent(int id)
 {
 ActiveComponent = id;
-int temp = id;
 ActiveReferenceTree = null;
 }
 
@@ -94,9 +88,7 @@ ActiveData = data;
 Reset0(sender);
 ActiveData = null;
 ActiveAgent = null;
-int temp = 61;
-LastTickedAction = temp;
-LastTicked = temp;
+LastTickedAction = LastTicked = 61;
 LastTickedDecorator = 62;
 ActiveContext = 21;
 }
@@ -107,8 +99,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 	TickInit = init;
 	ActiveStringParameter = stringParameter;
 	ActiveFloatParameter = floatParameter;
-	int _r = id;
-	switch(_r)
+	switch(id)
 	{
 	case 30:
 		// Init runs only on the first tick of a run, and a failed init skips the tick handler. A
@@ -150,9 +141,8 @@ public override void ResetAgent(int id, Tree sender, string stringParameter, flo
 ActiveID = id;
 ActiveStringParameter = stringParameter;
 ActiveFloatParameter = floatParameter;
-int _r = id;
 // An unknown id falls through silently here.
-switch(_r)
+switch(id)
 {
 case 30:
 	if(ARFCanResizeStorage != null) ARFCanResizeStorage(sender);
@@ -171,8 +161,7 @@ ActiveFloatParameter = 0.0f;
 }
 public override bool SetInitForward(int id, TickForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 30:
 AIFCanResizeStorage = forward;
@@ -188,8 +177,7 @@ return true;
 }
 public override bool SetTickForward(int id, TickForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 30:
 ATFCanResizeStorage = forward;
@@ -204,8 +192,7 @@ return true;
 }
 public override bool SetResetForward(int id, ResetForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 30:
 ARFCanResizeStorage = forward;

@@ -28,16 +28,11 @@ internal BTAutomationT2(IAgent agent, ICollection collection, bool reflectAgent)
     Core.Init();
     ActiveCollection = collection;
     ActiveContext = 21;
-    int temp = 61;
-    LastTickedAction = temp;
-    LastTicked = temp;
-    ActiveID = temp;
+    LastTickedAction = LastTicked = ActiveID = 61;
     LastTickedDecorator = 62;
     ActiveComponent = -1;
     
-    bool boolean = false;
-    TickInit = boolean;
-    TickActive = boolean;
+    TickInit = TickActive = false;
 
     Init(agent);
     
@@ -61,8 +56,7 @@ public override string ToString() { return Name; }
 private void SetActiveComponent(int id)
 {
 ActiveComponent = id;
-int temp = id;
-switch(temp)
+switch(id)
 {
 case 1: ActiveReferenceTree = ref1; break;
 default: ActiveReferenceTree = null; break;
@@ -95,9 +89,7 @@ ActiveData = data;
 Reset0(sender);
 ActiveData = null;
 ActiveAgent = null;
-int temp = 61;
-LastTickedAction = temp;
-LastTicked = temp;
+LastTickedAction = LastTicked = 61;
 LastTickedDecorator = 62;
 ActiveContext = 21;
 }
@@ -108,8 +100,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 	TickInit = init;
 	ActiveStringParameter = stringParameter;
 	ActiveFloatParameter = floatParameter;
-	int _r = id;
-	switch(_r)
+	switch(id)
 	{
 	case 44:
 		if(init)
@@ -159,8 +150,7 @@ public override void ResetAgent(int id, Tree sender, string stringParameter, flo
 ActiveID = id;
 ActiveStringParameter = stringParameter;
 ActiveFloatParameter = floatParameter;
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 44:
 	if(ARFPlant != null) ARFPlant(sender);
@@ -184,8 +174,7 @@ ActiveFloatParameter = 0.0f;
 }
 public override bool SetInitForward(int id, TickForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 44:
 AIFPlant = forward;
@@ -203,8 +192,7 @@ return true;
 }
 public override bool SetTickForward(int id, TickForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 44:
 ATFPlant = forward;
@@ -222,8 +210,7 @@ return true;
 }
 public override bool SetResetForward(int id, ResetForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 44:
 ARFPlant = forward;

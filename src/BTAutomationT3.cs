@@ -28,16 +28,11 @@ internal BTAutomationT3(IAgent agent, ICollection collection, bool reflectAgent)
     Core.Init();
     ActiveCollection = collection;
     ActiveContext = 21;
-    int temp = 61;
-    LastTickedAction = temp;
-    LastTicked = temp;
-    ActiveID = temp;
+    LastTickedAction = LastTicked = ActiveID = 61;
     LastTickedDecorator = 62;
     ActiveComponent = -1;
     
-    bool boolean = false;
-    TickInit = boolean;
-    TickActive = boolean;
+    TickInit = TickActive = false;
 
     Init(agent);
     
@@ -62,7 +57,6 @@ public override string ToString() { return Name; }
 private void SetActiveComponent(int id)
 {
 ActiveComponent = id;
-int temp = id;
 ActiveReferenceTree = null;
 }
 
@@ -92,9 +86,7 @@ ActiveData = data;
 Reset0(sender);
 ActiveData = null;
 ActiveAgent = null;
-int temp = 61;
-LastTickedAction = temp;
-LastTicked = temp;
+LastTickedAction = LastTicked = 61;
 LastTickedDecorator = 62;
 ActiveContext = 21;
 }
@@ -105,8 +97,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 	TickInit = init;
 	ActiveStringParameter = stringParameter;
 	ActiveFloatParameter = floatParameter;
-	int _r = id;
-	switch(_r)
+	switch(id)
 	{
 	case 31:
 		if(init)
@@ -156,8 +147,7 @@ public override void ResetAgent(int id, Tree sender, string stringParameter, flo
 ActiveID = id;
 ActiveStringParameter = stringParameter;
 ActiveFloatParameter = floatParameter;
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 31:
 	if(ARFCanStoreItem != null) ARFCanStoreItem(sender);
@@ -181,8 +171,7 @@ ActiveFloatParameter = 0.0f;
 }
 public override bool SetInitForward(int id, TickForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 31:
 AIFCanStoreItem = forward;
@@ -200,8 +189,7 @@ return true;
 }
 public override bool SetTickForward(int id, TickForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 31:
 ATFCanStoreItem = forward;
@@ -219,8 +207,7 @@ return true;
 }
 public override bool SetResetForward(int id, ResetForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 31:
 ARFCanStoreItem = forward;

@@ -24,16 +24,11 @@ internal BTAutomationT4(IAgent agent, ICollection collection, bool reflectAgent)
     Core.Init();
     ActiveCollection = collection;
     ActiveContext = 21;
-    int temp = 61;
-    LastTickedAction = temp;
-    LastTicked = temp;
-    ActiveID = temp;
+    LastTickedAction = LastTicked = ActiveID = 61;
     LastTickedDecorator = 62;
     ActiveComponent = -1;
     
-    bool boolean = false;
-    TickInit = boolean;
-    TickActive = boolean;
+    TickInit = TickActive = false;
 
     Init(agent);
     
@@ -57,7 +52,6 @@ public override string ToString() { return Name; }
 private void SetActiveComponent(int id)
 {
 ActiveComponent = id;
-int temp = id;
 ActiveReferenceTree = null;
 }
 
@@ -87,9 +81,7 @@ ActiveData = data;
 Reset0(sender);
 ActiveData = null;
 ActiveAgent = null;
-int temp = 61;
-LastTickedAction = temp;
-LastTicked = temp;
+LastTickedAction = LastTicked = 61;
 LastTickedDecorator = 62;
 ActiveContext = 21;
 }
@@ -100,8 +92,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 	TickInit = init;
 	ActiveStringParameter = stringParameter;
 	ActiveFloatParameter = floatParameter;
-	int _r = id;
-	switch(_r)
+	switch(id)
 	{
 	case 56:
 		if(init)
@@ -140,8 +131,7 @@ public override void ResetAgent(int id, Tree sender, string stringParameter, flo
 ActiveID = id;
 ActiveStringParameter = stringParameter;
 ActiveFloatParameter = floatParameter;
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 56:
 	if(ARFSelectVTStartContract != null) ARFSelectVTStartContract(sender);
@@ -160,8 +150,7 @@ ActiveFloatParameter = 0.0f;
 }
 public override bool SetInitForward(int id, TickForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 56:
 AIFSelectVTStartContract = forward;
@@ -176,8 +165,7 @@ return true;
 }
 public override bool SetTickForward(int id, TickForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 56:
 ATFSelectVTStartContract = forward;
@@ -192,8 +180,7 @@ return true;
 }
 public override bool SetResetForward(int id, ResetForward forward)
 {
-int _r = id;
-switch(_r)
+switch(id)
 {
 case 56:
 ARFSelectVTStartContract = forward;

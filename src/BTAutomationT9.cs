@@ -13,15 +13,10 @@ init0 = true;
         Behave.Runtime.Core.Init(); // for lazy bootstrapping
         ActiveCollection = collection;
         ActiveContext = 21;
-        int nullNode = 61;
-        LastTickedAction = nullNode;
-        LastTicked = nullNode;
-        ActiveID = nullNode;
+        LastTickedAction = LastTicked = ActiveID = 61;
         LastTickedDecorator = 62;
         ActiveComponent = -1;
-        bool init = false;
-        TickInit = init;
-        TickActive = init;
+        TickInit = TickActive = false;
         Init(agent);
         if (reflectAgent)
         {
@@ -131,9 +126,7 @@ init0 = true;
         ActiveData = null;
         ActiveAgent = null;
         // Restores the same idle values the constructor sets.
-        int nullNode = 61;
-        LastTickedAction = nullNode;
-        LastTicked = nullNode;
+        LastTickedAction = LastTicked = 61;
         LastTickedDecorator = 62;
         ActiveContext = 21;
     }
