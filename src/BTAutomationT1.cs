@@ -21,9 +21,9 @@ internal BTAutomationT1(Behave.Runtime.IAgent agent, Behave.Runtime.ICollection 
 	{
 		Behave.Runtime.Core.Init();
         base.ActiveCollection = collection;
-        base.ActiveContext = (int)21;
+        base.ActiveContext = 21;
         base.LastTickedAction = base.LastTicked = base.ActiveID = (int)BLAutomation.ActionType.Unknown;
-        base.LastTickedDecorator = (int)62;
+        base.LastTickedDecorator = 62;
         this.ActiveComponent = -1;
         base.TickInit = base.TickActive = false;
 				base.Init(agent);
@@ -139,8 +139,8 @@ public override void Reset(Behave.Runtime.IAgent agent, Behave.Runtime.Tree send
 		base.ActiveAgent = null;
 		// Restores the same defaults the constructor sets.
 		base.LastTickedAction = base.LastTicked = (int)BLAutomation.ActionType.Unknown;
-		base.LastTickedDecorator = (int)62;
-		base.ActiveContext = (int)21;
+		base.LastTickedDecorator = 62;
+		base.ActiveContext = 21;
 	}
 
 public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.Runtime.Tree sender, string stringParameter, float floatParameter)
@@ -169,7 +169,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 					// If no forward is set and the agent has a different type, init is skipped,
 					// rst stays Success and the tick handler runs at once.
 					BAAutomation_BLAutomation _CanStoreItem = sender.ActiveAgent as BAAutomation_BLAutomation;
-					if ((object)_CanStoreItem != null)
+					if (_CanStoreItem != null)
 					{
 						rst = _CanStoreItem.InitCanStoreItemAction(sender);
 					}
@@ -187,7 +187,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 			else
 			{
 				BAAutomation_BLAutomation _CanStoreItem = sender.ActiveAgent as BAAutomation_BLAutomation;
-				if ((object)_CanStoreItem != null)
+				if (_CanStoreItem != null)
 				{
 					rst = _CanStoreItem.TickCanStoreItemAction(sender);
 				}
@@ -210,7 +210,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 				else
 				{
 					BAAutomation_BLAutomation _Harvest = sender.ActiveAgent as BAAutomation_BLAutomation;
-					if ((object)_Harvest != null)
+					if (_Harvest != null)
 					{
 						rst = _Harvest.InitHarvestAction(sender);
 					}
@@ -227,7 +227,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 			else
 			{
 				BAAutomation_BLAutomation _Harvest = sender.ActiveAgent as BAAutomation_BLAutomation;
-				if ((object)_Harvest != null)
+				if (_Harvest != null)
 				{
 					rst = _Harvest.TickHarvestAction(sender);
 				}
@@ -250,7 +250,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 				else
 				{
 					BAAutomation_BLAutomation _SelectRandomCollectContract = sender.ActiveAgent as BAAutomation_BLAutomation;
-					if ((object)_SelectRandomCollectContract != null)
+					if (_SelectRandomCollectContract != null)
 					{
 						rst = _SelectRandomCollectContract.InitSelectRandomCollectContractAction(sender);
 					}
@@ -267,7 +267,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 			else
 			{
 				BAAutomation_BLAutomation _SelectRandomCollectContract = sender.ActiveAgent as BAAutomation_BLAutomation;
-				if ((object)_SelectRandomCollectContract != null)
+				if (_SelectRandomCollectContract != null)
 				{
 					rst = _SelectRandomCollectContract.TickSelectRandomCollectContractAction(sender);
 				}
@@ -290,7 +290,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 				else
 				{
 					BAAutomation_BLAutomation _SelectVTCollectContract = sender.ActiveAgent as BAAutomation_BLAutomation;
-					if ((object)_SelectVTCollectContract != null)
+					if (_SelectVTCollectContract != null)
 					{
 						rst = _SelectVTCollectContract.InitSelectVTCollectContractAction(sender);
 					}
@@ -307,7 +307,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 			else
 			{
 				BAAutomation_BLAutomation _SelectVTCollectContract = sender.ActiveAgent as BAAutomation_BLAutomation;
-				if ((object)_SelectVTCollectContract != null)
+				if (_SelectVTCollectContract != null)
 				{
 					rst = _SelectVTCollectContract.TickSelectVTCollectContractAction(sender);
 				}
@@ -352,7 +352,7 @@ public override void ResetAgent(int id, Behave.Runtime.Tree sender, string strin
 			else
 			{
 				BAAutomation_BLAutomation _CanStoreItem = sender.ActiveAgent as BAAutomation_BLAutomation;
-				if ((object)_CanStoreItem != null)
+				if (_CanStoreItem != null)
 				{
 					_CanStoreItem.ResetCanStoreItemAction(sender);
 				}
@@ -373,7 +373,7 @@ public override void ResetAgent(int id, Behave.Runtime.Tree sender, string strin
 			else
 			{
 				BAAutomation_BLAutomation _Harvest = sender.ActiveAgent as BAAutomation_BLAutomation;
-				if ((object)_Harvest != null)
+				if (_Harvest != null)
 				{
 					_Harvest.ResetHarvestAction(sender);
 				}
@@ -394,7 +394,7 @@ public override void ResetAgent(int id, Behave.Runtime.Tree sender, string strin
 			else
 			{
 				BAAutomation_BLAutomation _SelectRandomCollectContract = sender.ActiveAgent as BAAutomation_BLAutomation;
-				if ((object)_SelectRandomCollectContract != null)
+				if (_SelectRandomCollectContract != null)
 				{
 					_SelectRandomCollectContract.ResetSelectRandomCollectContractAction(sender);
 				}
@@ -415,7 +415,7 @@ public override void ResetAgent(int id, Behave.Runtime.Tree sender, string strin
 			else
 			{
 				BAAutomation_BLAutomation _SelectVTCollectContract = sender.ActiveAgent as BAAutomation_BLAutomation;
-				if ((object)_SelectVTCollectContract != null)
+				if (_SelectVTCollectContract != null)
 				{
 					_SelectVTCollectContract.ResetSelectVTCollectContractAction(sender);
 				}

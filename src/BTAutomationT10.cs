@@ -100,7 +100,7 @@ public class BTAutomationT10 : Tree {
     /// The typed agent skips reflection. When no forward is set, TickAgent casts to
     /// BAAutomation_BLAutomation and calls its Init, Tick and Reset methods directly.
     /// </summary>
-    internal BTAutomationT10(BAAutomation_BLAutomation agent, ICollection collection) : this((IAgent)agent, collection, false) {}
+    internal BTAutomationT10(BAAutomation_BLAutomation agent, ICollection collection) : this(agent, collection, false) {}
     /// <summary>
     /// Only components 6 to 9 run subtrees. Every other id clears ActiveReferenceTree, so it never
     /// points at a subtree that is not being ticked.

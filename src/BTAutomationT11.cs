@@ -56,7 +56,7 @@ public class BTAutomationT11 : Tree {
     }
 
     internal BTAutomationT11(BAAutomation_BLAutomation agent, Behave.Runtime.ICollection collection)
-        : this((Behave.Runtime.IAgent)agent, collection, false) {
+        : this(agent, collection, false) {
     }
 
     /// <summary>

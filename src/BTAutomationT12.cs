@@ -36,7 +36,7 @@ internal BTAutomationT12(IAgent agent, ICollection collection, bool reflectAgent
     Init(agent);
     
 
-    if(reflectAgent) ReflectForwards(agent as object);
+    if(reflectAgent) ReflectForwards(agent);
             
 }
 internal BTAutomationT12(IAgent agent, ICollection collection) : this(agent, collection, true) { }
@@ -44,7 +44,7 @@ internal BTAutomationT12(IAgent agent, ICollection collection) : this(agent, col
 /// Passes false for reflectAgent. With no forward assigned, TickAgent and ResetAgent already call
 /// this agent type's own methods through the type check.
 /// </summary>
-internal BTAutomationT12(BAAutomation_BLAutomation agent, ICollection collection) : this((IAgent)agent, collection, false) { }
+internal BTAutomationT12(BAAutomation_BLAutomation agent, ICollection collection) : this(agent, collection, false) { }
 private bool init1 = true;
 private bool init2 = true;
 private bool init3 = true;

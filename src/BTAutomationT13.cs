@@ -33,7 +33,7 @@ internal BTAutomationT13(IAgent agent, ICollection collection, bool reflectAgent
     Init(agent);
     
 
-    if(reflectAgent) ReflectForwards(agent as object);
+    if(reflectAgent) ReflectForwards(agent);
             
 }
 internal BTAutomationT13(IAgent agent, ICollection collection) : this(agent, collection, true) { }
@@ -41,7 +41,7 @@ internal BTAutomationT13(IAgent agent, ICollection collection) : this(agent, col
 /// Passes false for reflectAgent. For this agent type, TickAgent and ResetAgent fall back to its
 /// own methods when no forward is set.
 /// </summary>
-internal BTAutomationT13(BAAutomation_BLAutomation agent, ICollection collection) : this((IAgent)agent, collection, false) { }
+internal BTAutomationT13(BAAutomation_BLAutomation agent, ICollection collection) : this(agent, collection, false) { }
 private bool init1 = true;
 private bool init2 = true;
 internal BTAutomationT13()

@@ -37,11 +37,11 @@ internal BTAutomationT2(IAgent agent, ICollection collection, bool reflectAgent)
     Init(agent);
     
 
-    if(reflectAgent) ReflectForwards(agent as object);
+    if(reflectAgent) ReflectForwards(agent);
             
 }
 internal BTAutomationT2(IAgent agent, ICollection collection) : this(agent, collection, true) { }
-internal BTAutomationT2(BAAutomation_BLAutomation agent, ICollection collection) : this((IAgent)agent, collection, false) { }
+internal BTAutomationT2(BAAutomation_BLAutomation agent, ICollection collection) : this(agent, collection, false) { }
 private bool init2 = true;
 private BTAutomationT4 ref1 = new BTAutomationT4();
 internal BTAutomationT2()

@@ -37,11 +37,11 @@ internal BTAutomationT3(IAgent agent, ICollection collection, bool reflectAgent)
     Init(agent);
     
 
-    if(reflectAgent) ReflectForwards(agent as object);
+    if(reflectAgent) ReflectForwards(agent);
             
 }
 internal BTAutomationT3(IAgent agent, ICollection collection) : this(agent, collection, true) { }
-internal BTAutomationT3(BAAutomation_BLAutomation agent, ICollection collection) : this((IAgent)agent, collection, false) { }
+internal BTAutomationT3(BAAutomation_BLAutomation agent, ICollection collection) : this(agent, collection, false) { }
 private bool init2 = true;
 private bool init3 = true;
 private bool init4 = true;

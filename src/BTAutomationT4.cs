@@ -33,11 +33,11 @@ internal BTAutomationT4(IAgent agent, ICollection collection, bool reflectAgent)
     Init(agent);
     
 
-    if(reflectAgent) ReflectForwards(agent as object);
+    if(reflectAgent) ReflectForwards(agent);
             
 }
 internal BTAutomationT4(IAgent agent, ICollection collection) : this(agent, collection, true) { }
-internal BTAutomationT4(BAAutomation_BLAutomation agent, ICollection collection) : this((IAgent)agent, collection, false) { }
+internal BTAutomationT4(BAAutomation_BLAutomation agent, ICollection collection) : this(agent, collection, false) { }
 private bool init1 = true;
 private bool init2 = true;
 internal BTAutomationT4()

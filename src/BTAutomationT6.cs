@@ -55,7 +55,7 @@ public class BTAutomationT6 : Tree
   internal BTAutomationT6(IAgent agent, ICollection collection) : this(agent, collection, true)
   {
   }
-  internal BTAutomationT6(BAAutomation_BLAutomation agent, ICollection collection) : this((IAgent)agent, collection, false)
+  internal BTAutomationT6(BAAutomation_BLAutomation agent, ICollection collection) : this(agent, collection, false)
   {
   }
   private Boolean init0 = true;

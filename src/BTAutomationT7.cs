@@ -36,11 +36,11 @@ internal BTAutomationT7(IAgent agent, ICollection collection, bool reflectAgent)
     Init(agent);
     
 
-    if(reflectAgent) ReflectForwards(agent as object);
+    if(reflectAgent) ReflectForwards(agent);
             
 }
 internal BTAutomationT7(IAgent agent, ICollection collection) : this(agent, collection, true) { }
-internal BTAutomationT7(BAAutomation_BLAutomation agent, ICollection collection) : this((IAgent)agent, collection, false) { }
+internal BTAutomationT7(BAAutomation_BLAutomation agent, ICollection collection) : this(agent, collection, false) { }
 private bool init1 = true;
 private bool init2 = true;
 private bool init3 = true;

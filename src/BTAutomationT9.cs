@@ -33,7 +33,7 @@ init0 = true;
     /// are not reflected.
     /// </summary>
     internal BTAutomationT9(BAAutomation agent, Behave.Runtime.ICollection collection)
-        : this(agent: (Behave.Runtime.IAgent)agent, collection: collection, reflectAgent: false)
+        : this(agent: agent, collection: collection, reflectAgent: false)
     {}
 
     private bool init0 = true;
