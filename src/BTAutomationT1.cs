@@ -107,7 +107,7 @@ public override Behave.Runtime.BehaveResult Tick(Behave.Runtime.IAgent agent, Be
 		base.ActiveAgent = agent;
 		base.ActiveData = data;
 		base.LastTickTime = Behave.Runtime.Resources.Time;
-		Behave.Runtime.BehaveResult rst = Tick3(sender);
+		Behave.Runtime.BehaveResult result = Tick3(sender);
 		base.ActiveData = null;
 		base.ActiveAgent = null;
 		base.TickActive = false;
@@ -116,7 +116,7 @@ public override Behave.Runtime.BehaveResult Tick(Behave.Runtime.IAgent agent, Be
 		if (base.ResetRequest)
 			this.Reset(agent, sender, data);
 
-		return rst;
+		return result;
 	}
 
 public override void Reset(Behave.Runtime.IAgent agent, Behave.Runtime.Tree sender, object data)
@@ -145,7 +145,7 @@ public override void Reset(Behave.Runtime.IAgent agent, Behave.Runtime.Tree send
 
 public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.Runtime.Tree sender, string stringParameter, float floatParameter)
 	{
-		Behave.Runtime.BehaveResult rst = BehaveResult.Success;
+		Behave.Runtime.BehaveResult result = BehaveResult.Success;
 		base.ActiveID = id;
 		base.TickInit = init;
 		base.ActiveStringParameter = stringParameter;
@@ -162,38 +162,38 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 			{
 				if (this.AIFCanStoreItem != null)
 				{
-					rst = this.AIFCanStoreItem(sender);
+					result = this.AIFCanStoreItem(sender);
 				}
 				else
 				{
 					// If no forward is set and the agent has a different type, init is skipped,
-					// rst stays Success and the tick handler runs at once.
+					// result stays Success and the tick handler runs at once.
 					BAAutomation_BLAutomation _CanStoreItem = sender.ActiveAgent as BAAutomation_BLAutomation;
 					if (_CanStoreItem != null)
 					{
-						rst = _CanStoreItem.InitCanStoreItemAction(sender);
+						result = _CanStoreItem.InitCanStoreItemAction(sender);
 					}
 				}
 				
 				// An init that reports Failure skips the tick handler and is the result.
-				if (rst == BehaveResult.Failure)
+				if (result == BehaveResult.Failure)
 					break;
 			}
 			
 			if (this.ATFCanStoreItem != null)
 			{
-				rst = this.ATFCanStoreItem(sender);
+				result = this.ATFCanStoreItem(sender);
 			}
 			else
 			{
 				BAAutomation_BLAutomation _CanStoreItem = sender.ActiveAgent as BAAutomation_BLAutomation;
 				if (_CanStoreItem != null)
 				{
-					rst = _CanStoreItem.TickCanStoreItemAction(sender);
+					result = _CanStoreItem.TickCanStoreItemAction(sender);
 				}
 				else
 				{
-					rst = sender.ActiveAgent.Tick(sender);
+					result = sender.ActiveAgent.Tick(sender);
 				}
 			}
 			
@@ -205,35 +205,35 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 			{
 				if (this.AIFHarvest != null)
 				{
-					rst = this.AIFHarvest(sender);
+					result = this.AIFHarvest(sender);
 				}
 				else
 				{
 					BAAutomation_BLAutomation _Harvest = sender.ActiveAgent as BAAutomation_BLAutomation;
 					if (_Harvest != null)
 					{
-						rst = _Harvest.InitHarvestAction(sender);
+						result = _Harvest.InitHarvestAction(sender);
 					}
 				}
 				
-				if (rst == BehaveResult.Failure)
+				if (result == BehaveResult.Failure)
 					break;
 			}
 			
 			if (this.ATFHarvest != null)
 			{
-				rst = this.ATFHarvest(sender);
+				result = this.ATFHarvest(sender);
 			}
 			else
 			{
 				BAAutomation_BLAutomation _Harvest = sender.ActiveAgent as BAAutomation_BLAutomation;
 				if (_Harvest != null)
 				{
-					rst = _Harvest.TickHarvestAction(sender);
+					result = _Harvest.TickHarvestAction(sender);
 				}
 				else
 				{
-					rst = sender.ActiveAgent.Tick(sender);
+					result = sender.ActiveAgent.Tick(sender);
 				}
 			}
 			
@@ -245,35 +245,35 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 			{
 				if (this.AIFSelectRandomCollectContract != null)
 				{
-					rst = this.AIFSelectRandomCollectContract(sender);
+					result = this.AIFSelectRandomCollectContract(sender);
 				}
 				else
 				{
 					BAAutomation_BLAutomation _SelectRandomCollectContract = sender.ActiveAgent as BAAutomation_BLAutomation;
 					if (_SelectRandomCollectContract != null)
 					{
-						rst = _SelectRandomCollectContract.InitSelectRandomCollectContractAction(sender);
+						result = _SelectRandomCollectContract.InitSelectRandomCollectContractAction(sender);
 					}
 				}
 				
-				if (rst == BehaveResult.Failure)
+				if (result == BehaveResult.Failure)
 					break;
 			}
 			
 			if (this.ATFSelectRandomCollectContract != null)
 			{
-				rst = this.ATFSelectRandomCollectContract(sender);
+				result = this.ATFSelectRandomCollectContract(sender);
 			}
 			else
 			{
 				BAAutomation_BLAutomation _SelectRandomCollectContract = sender.ActiveAgent as BAAutomation_BLAutomation;
 				if (_SelectRandomCollectContract != null)
 				{
-					rst = _SelectRandomCollectContract.TickSelectRandomCollectContractAction(sender);
+					result = _SelectRandomCollectContract.TickSelectRandomCollectContractAction(sender);
 				}
 				else
 				{
-					rst = sender.ActiveAgent.Tick(sender);
+					result = sender.ActiveAgent.Tick(sender);
 				}
 			}
 			
@@ -285,35 +285,35 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 			{
 				if (this.AIFSelectVTCollectContract != null)
 				{
-					rst = this.AIFSelectVTCollectContract(sender);
+					result = this.AIFSelectVTCollectContract(sender);
 				}
 				else
 				{
 					BAAutomation_BLAutomation _SelectVTCollectContract = sender.ActiveAgent as BAAutomation_BLAutomation;
 					if (_SelectVTCollectContract != null)
 					{
-						rst = _SelectVTCollectContract.InitSelectVTCollectContractAction(sender);
+						result = _SelectVTCollectContract.InitSelectVTCollectContractAction(sender);
 					}
 				}
 				
-				if (rst == BehaveResult.Failure)
+				if (result == BehaveResult.Failure)
 					break;
 			}
 			
 			if (this.ATFSelectVTCollectContract != null)
 			{
-				rst = this.ATFSelectVTCollectContract(sender);
+				result = this.ATFSelectVTCollectContract(sender);
 			}
 			else
 			{
 				BAAutomation_BLAutomation _SelectVTCollectContract = sender.ActiveAgent as BAAutomation_BLAutomation;
 				if (_SelectVTCollectContract != null)
 				{
-					rst = _SelectVTCollectContract.TickSelectVTCollectContractAction(sender);
+					result = _SelectVTCollectContract.TickSelectVTCollectContractAction(sender);
 				}
 				else
 				{
-					rst = sender.ActiveAgent.Tick(sender);
+					result = sender.ActiveAgent.Tick(sender);
 				}
 			}
 			
@@ -323,7 +323,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 		
 			// Only the four action ids above are handled here. Any other id fails the node.
 			Resources.LogError("Tree evaluation error: Invalid ID: "+id);
-			rst = BehaveResult.Failure;
+			result = BehaveResult.Failure;
 			break;
 		
 		}
@@ -332,7 +332,7 @@ public override Behave.Runtime.BehaveResult TickAgent(int id, bool init, Behave.
 		base.ActiveID = (int)BLAutomation.ActionType.Unknown;
 		base.ActiveStringParameter = string.Empty;
 		base.ActiveFloatParameter = 0;
-		return rst;
+		return result;
 	}
 
 public override void ResetAgent(int id, Behave.Runtime.Tree sender, string stringParameter, float floatParameter)
@@ -545,12 +545,12 @@ private Behave.Runtime.BehaveResult Tick0(Behave.Runtime.Tree sender)
 		SetActiveComponent(0);
 		// The call goes through sender, so forwards assigned on the calling tree are the ones that
 		// apply.
-		Behave.Runtime.BehaveResult rst = sender.TickAgent( (int)BLAutomation.ActionType.Harvest,this.init0, sender, string.Empty, 0);
+		Behave.Runtime.BehaveResult result = sender.TickAgent( (int)BLAutomation.ActionType.Harvest,this.init0, sender, string.Empty, 0);
 		sender.LastTickedAction = sender.LastTicked = (int)BLAutomation.ActionType.Harvest;
 		// For example, Running → false, so the next tick continues the harvest without
 		// re-initialising it.
-		this.init0 = !(rst == BehaveResult.Running);
-		switch (rst)
+		this.init0 = !(result == BehaveResult.Running);
+		switch (result)
 		{
 		case BehaveResult.Success:
 			this.Reset0(sender);
@@ -606,8 +606,8 @@ private Behave.Runtime.BehaveResult Tick2(Behave.Runtime.Tree sender)
 		SetActiveComponent(2);
 		// Nothing records that ref1 has already finished. Each tick reruns ref1 before resuming a
 		// harvest that is in progress.
-		Behave.Runtime.BehaveResult rst = this.Tick1(sender);
-		switch (rst)
+		Behave.Runtime.BehaveResult result = this.Tick1(sender);
+		switch (result)
 		{
 		case BehaveResult.Success:
 		case BehaveResult.Failure:
@@ -617,7 +617,7 @@ private Behave.Runtime.BehaveResult Tick2(Behave.Runtime.Tree sender)
 			break;
 
 		default:
-			return rst;
+			return result;
 		}
 
 		// The harvest runs whether ref1 succeeded or failed.

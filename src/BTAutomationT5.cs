@@ -812,11 +812,11 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 	 /// </summary>
 	 private Behave.Runtime.BehaveResult Tick3( Behave.Runtime.Tree sender)
 	 {
-		 Behave.Runtime.BehaveResult tickbh;
+		 Behave.Runtime.BehaveResult returnValue;
 		rst3 = true;
 		SetActiveComponent(3);
-		tickbh = Tick0(sender);
-		switch(tickbh)
+		returnValue = Tick0(sender);
+		switch(returnValue)
 		{
 			case Behave.Runtime.BehaveResult.Failure:
 			case Behave.Runtime.BehaveResult.Success:
@@ -826,7 +826,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 			}
 			default:
 			{
-				return tickbh;
+				return returnValue;
 			}
 		}
 		switch(Tick5(sender))
@@ -847,7 +847,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 			default:
 			{
 				Reset3(sender);
-				return tickbh;
+				return returnValue;
 			}
 		}
 	}
@@ -1044,14 +1044,14 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 	 /// </summary>
 	 private Behave.Runtime.BehaveResult Tick9( Behave.Runtime.Tree sender)
 	 {
-		Behave.Runtime.BehaveResult tickbh;
+		Behave.Runtime.BehaveResult returnValue;
 		rst9 = true;
 		SetActiveComponent(9);
 		switch(idx9)
 		{
-			case 0: tickbh = Tick8(sender);
+			case 0: returnValue = Tick8(sender);
 				break;
-			case 1: tickbh = Tick6(sender);
+			case 1: returnValue = Tick6(sender);
 				break;
 			default:
 		{
@@ -1059,7 +1059,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 			return Behave.Runtime.BehaveResult.Success;
 		}
 		}
-		switch(tickbh)
+		switch(returnValue)
 		{
 			case Behave.Runtime.BehaveResult.Success:
 			{
@@ -1177,14 +1177,14 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 	 /// </summary>
 	 private Behave.Runtime.BehaveResult Tick12( Behave.Runtime.Tree sender)
 	 {
-		Behave.Runtime.BehaveResult tickbh;
+		Behave.Runtime.BehaveResult returnValue;
 		rst12 = true;
 		SetActiveComponent(12);
 		switch(idx12)
 		{
-			case 0: tickbh = Tick13(sender);
+			case 0: returnValue = Tick13(sender);
 				break;
-			case 1: tickbh = Tick14(sender);
+			case 1: returnValue = Tick14(sender);
 				break;
 			default:
 		{
@@ -1192,7 +1192,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 			return Behave.Runtime.BehaveResult.Success;
 		}
 		}
-		switch(tickbh)
+		switch(returnValue)
 		{
 			case Behave.Runtime.BehaveResult.Success:
 			{

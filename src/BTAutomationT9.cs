@@ -284,13 +284,13 @@ private Behave.Runtime.BehaveResult Tick0(Behave.Runtime.Tree sender)
     // early.
     rst0 = true;
     SetActiveComponent(0);
-    Behave.Runtime.BehaveResult btar1 = sender.TickAgent(53, init0, sender, "", 0f);
+    Behave.Runtime.BehaveResult result = sender.TickAgent(53, init0, sender, "", 0f);
     sender.LastTickedAction = 53;
     sender.LastTicked = 53;
     // Only a Running result leaves init0 false, so the next tick skips the init handler and
     // resumes; Success or Failure makes the next tick initialise again.
-    init0 = (btar1 != Behave.Runtime.BehaveResult.Running);
-    switch (btar1)
+    init0 = (result != Behave.Runtime.BehaveResult.Running);
+    switch (result)
     {
     case Behave.Runtime.BehaveResult.Success:
         // Resetting on completion lets the next tick start the action from init again.
