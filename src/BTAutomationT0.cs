@@ -27,7 +27,7 @@ internal BTAutomationT0(IAgent agent, ICollection collection, bool reflectAgent)
     Core.Init();
     ActiveCollection = collection;
     ActiveContext = 21;
-    LastTickedAction = LastTicked = ActiveID = 61;
+    LastTickedAction = LastTicked = ActiveID = (int)BLAutomation.ActionType.Unknown;
     LastTickedDecorator = 62;
     ActiveComponent = -1;
     
@@ -85,7 +85,7 @@ ActiveData = data;
 Reset0(sender);
 ActiveData = null;
 ActiveAgent = null;
-LastTickedAction = LastTicked = 61;
+LastTickedAction = LastTicked = (int)BLAutomation.ActionType.Unknown;
 LastTickedDecorator = 62;
 ActiveContext = 21;
 }
@@ -98,7 +98,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 	ActiveFloatParameter = floatParameter;
 	switch(id)
 	{
-	case 24:
+	case (int)BLAutomation.ActionType.AutoclickerLogic:
 		if(init)
 		{
 			if(AIFAutoclickerLogic != null) result = AIFAutoclickerLogic(sender);
@@ -109,7 +109,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickAutoclickerLogicAction(sender);
 		else result = sender.ActiveAgent.Tick(sender);
 		break;
-	case 26:
+	case (int)BLAutomation.ActionType.BuildRandomBuilding:
 		if(init)
 		{
 			if(AIFBuildRandomBuilding != null) result = AIFBuildRandomBuilding(sender);
@@ -120,7 +120,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickBuildRandomBuildingAction(sender);
 		else result = sender.ActiveAgent.Tick(sender);
 		break;
-	case 29:
+	case (int)BLAutomation.ActionType.CanBuildRandomBuilding:
 		if(init)
 		{
 			if(AIFCanBuildRandomBuilding != null) result = AIFCanBuildRandomBuilding(sender);
@@ -136,7 +136,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		result = BehaveResult.Failure;
 		break;
 	}
-	ActiveID = 61;
+	ActiveID = (int)BLAutomation.ActionType.Unknown;
 	ActiveStringParameter = string.Empty;
 	ActiveFloatParameter = 0.0f;
 	return result;
@@ -148,23 +148,23 @@ ActiveStringParameter = stringParameter;
 ActiveFloatParameter = floatParameter;
 switch(id)
 {
-case 24:
+case (int)BLAutomation.ActionType.AutoclickerLogic:
 	if(ARFAutoclickerLogic != null) ARFAutoclickerLogic(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetAutoclickerLogicAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
-case 26:
+case (int)BLAutomation.ActionType.BuildRandomBuilding:
 	if(ARFBuildRandomBuilding != null) ARFBuildRandomBuilding(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetBuildRandomBuildingAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
-case 29:
+case (int)BLAutomation.ActionType.CanBuildRandomBuilding:
 	if(ARFCanBuildRandomBuilding != null) ARFCanBuildRandomBuilding(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetCanBuildRandomBuildingAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
 }
-ActiveID = 61;
+ActiveID = (int)BLAutomation.ActionType.Unknown;
 ActiveStringParameter = string.Empty;
 ActiveFloatParameter = 0.0f;
 }
@@ -172,13 +172,13 @@ public override bool SetInitForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 24:
+case (int)BLAutomation.ActionType.AutoclickerLogic:
 AIFAutoclickerLogic = forward;
 break;
-case 26:
+case (int)BLAutomation.ActionType.BuildRandomBuilding:
 AIFBuildRandomBuilding = forward;
 break;
-case 29:
+case (int)BLAutomation.ActionType.CanBuildRandomBuilding:
 AIFCanBuildRandomBuilding = forward;
 break;
 default:
@@ -190,13 +190,13 @@ public override bool SetTickForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 24:
+case (int)BLAutomation.ActionType.AutoclickerLogic:
 ATFAutoclickerLogic = forward;
 break;
-case 26:
+case (int)BLAutomation.ActionType.BuildRandomBuilding:
 ATFBuildRandomBuilding = forward;
 break;
-case 29:
+case (int)BLAutomation.ActionType.CanBuildRandomBuilding:
 ATFCanBuildRandomBuilding = forward;
 break;
 default:
@@ -208,13 +208,13 @@ public override bool SetResetForward(int id, ResetForward forward)
 {
 switch(id)
 {
-case 24:
+case (int)BLAutomation.ActionType.AutoclickerLogic:
 ARFAutoclickerLogic = forward;
 break;
-case 26:
+case (int)BLAutomation.ActionType.BuildRandomBuilding:
 ARFBuildRandomBuilding = forward;
 break;
-case 29:
+case (int)BLAutomation.ActionType.CanBuildRandomBuilding:
 ARFCanBuildRandomBuilding = forward;
 break;
 default:
@@ -226,9 +226,9 @@ public override void ReflectForwards(object target)
 {
 if(target != null)
 {
-ReflectForwards(target, 24, "AutoclickerLogicAction");
-ReflectForwards(target, 26, "BuildRandomBuildingAction");
-ReflectForwards(target, 29, "CanBuildRandomBuildingAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.AutoclickerLogic, "AutoclickerLogicAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.BuildRandomBuilding, "BuildRandomBuildingAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.CanBuildRandomBuilding, "CanBuildRandomBuildingAction");
 }
 }
 
@@ -282,7 +282,7 @@ private BehaveResult Tick1(Tree sender)
 {
 rst1 = true; SetActiveComponent(1);
 
-BehaveResult __result = sender.TickAgent(24, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = 24; sender.LastTicked = 24; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.AutoclickerLogic, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.AutoclickerLogic; sender.LastTicked = (int)BLAutomation.ActionType.AutoclickerLogic; ;
 init1 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -297,7 +297,7 @@ private void Reset1(Tree sender)
 {
 if(!rst1) return;
 init1 = true;
-sender.ResetAgent(24, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.AutoclickerLogic, sender, string.Empty, 0.0f);
 rst1 = false;
 }
 private bool rst2 = false;
@@ -305,7 +305,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent(29, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = 29; sender.LastTicked = 29; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.CanBuildRandomBuilding, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.CanBuildRandomBuilding; sender.LastTicked = (int)BLAutomation.ActionType.CanBuildRandomBuilding; ;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -320,7 +320,7 @@ private void Reset2(Tree sender)
 {
 if(!rst2) return;
 init2 = true;
-sender.ResetAgent(29, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.CanBuildRandomBuilding, sender, string.Empty, 0.0f);
 rst2 = false;
 }
 private bool rst3 = false;
@@ -328,7 +328,7 @@ private BehaveResult Tick3(Tree sender)
 {
 rst3 = true; SetActiveComponent(3);
 
-BehaveResult __result = sender.TickAgent(26, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = 26; sender.LastTicked = 26; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.BuildRandomBuilding, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.BuildRandomBuilding; sender.LastTicked = (int)BLAutomation.ActionType.BuildRandomBuilding; ;
 init3 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -343,7 +343,7 @@ private void Reset3(Tree sender)
 {
 if(!rst3) return;
 init3 = true;
-sender.ResetAgent(26, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.BuildRandomBuilding, sender, string.Empty, 0.0f);
 rst3 = false;
 }
 #endregion

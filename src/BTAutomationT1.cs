@@ -528,10 +528,10 @@ public override void ReflectForwards(object target)
 		if (target != null)
 		{
 			// These ids match the entries in sa.
-			base.ReflectForwards(target, 31, "CanStoreItemAction");
-			base.ReflectForwards(target, 37, "HarvestAction");
-			base.ReflectForwards(target, 52, "SelectRandomCollectContractAction");
-			base.ReflectForwards(target, 55, "SelectVTCollectContractAction");
+			base.ReflectForwards(target, (int)BLAutomation.ActionType.CanStoreItem, "CanStoreItemAction");
+			base.ReflectForwards(target, (int)BLAutomation.ActionType.Harvest, "HarvestAction");
+			base.ReflectForwards(target, (int)BLAutomation.ActionType.SelectRandomCollectContract, "SelectRandomCollectContractAction");
+			base.ReflectForwards(target, (int)BLAutomation.ActionType.SelectVTCollectContract, "SelectVTCollectContractAction");
 		}
 	}
 

@@ -84,7 +84,7 @@ public class BTAutomationT10 : Tree {
         ActiveContext = 21/*Main*/;
         // Marks "nothing ticked yet", using the same end and root ids that Reset restores. A fresh
         // tree and a reset tree therefore look the same.
-        LastTickedAction = LastTicked = ActiveID = 61/*BT-end*/;
+        LastTickedAction = LastTicked = ActiveID = (int)BLAutomation.ActionType.Unknown;
         LastTickedDecorator = 62/*BT-root*/;
         // -1 means no component is active. SetActiveComponent replaces it on the first tick.
         ActiveComponent = -1;
@@ -143,7 +143,7 @@ public class BTAutomationT10 : Tree {
         Reset0(sender);
         ActiveData = null;
         ActiveAgent = null;
-        LastTickedAction = LastTicked = ActiveID = 61/*BT-end*/;
+        LastTickedAction = LastTicked = ActiveID = (int)BLAutomation.ActionType.Unknown;
         LastTickedDecorator = 62/*BT-root*/;
         ActiveContext = 21/*Main*/;
     }
@@ -165,7 +165,7 @@ public class BTAutomationT10 : Tree {
             // agent's own method is called. Otherwise, for the tick step only, the generic agent
             // Tick is called. If Init returns Failure, the tick step is skipped and Failure is
             // returned. If no Init handler applies, result stays Success and the tick runs.
-            case 25/*BuildAction*/: if(init) {
+            case (int)BLAutomation.ActionType.Build: if(init) {
                 if(AIFBuild != null) { result = AIFBuild(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitBuildAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -174,7 +174,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickBuildAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 27/*CalculateTimeToSpeedupAction*/: if(init) {
+            case (int)BLAutomation.ActionType.CalculateTimeToSpeedup: if(init) {
                 if(AIFCalculateTimeToSpeedup != null) { result = AIFCalculateTimeToSpeedup(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitCalculateTimeToSpeedupAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -183,7 +183,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickCalculateTimeToSpeedupAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 28/*CanBuildAction*/: if(init) {
+            case (int)BLAutomation.ActionType.CanBuild: if(init) {
                 if(AIFCanBuild != null) { result = AIFCanBuild(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitCanBuildAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -192,7 +192,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickCanBuildAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 31/*CanStoreItemAction*/: if(init) {
+            case (int)BLAutomation.ActionType.CanStoreItem: if(init) {
                 if(AIFCanStoreItem != null) { result = AIFCanStoreItem(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitCanStoreItemAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -201,7 +201,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickCanStoreItemAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 37/*HarvestAction*/: if(init) {
+            case (int)BLAutomation.ActionType.Harvest: if(init) {
                 if(AIFHarvest != null) { result = AIFHarvest(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitHarvestAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -210,7 +210,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickHarvestAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 38/*HasVTActionAction*/: if(init) {
+            case (int)BLAutomation.ActionType.HasVTAction: if(init) {
                 if(AIFHasVTAction != null) { result = AIFHasVTAction(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitHasVTActionAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -219,7 +219,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickHasVTActionAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 41/*NeedsToBuildAction*/: if(init) {
+            case (int)BLAutomation.ActionType.NeedsToBuild: if(init) {
                 if(AIFNeedsToBuild != null) { result = AIFNeedsToBuild(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitNeedsToBuildAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -228,7 +228,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickNeedsToBuildAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 42/*NeedToOpenAction*/: if(init) {
+            case (int)BLAutomation.ActionType.NeedToOpen: if(init) {
                 if(AIFNeedToOpen != null) { result = AIFNeedToOpen(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitNeedToOpenAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -237,7 +237,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickNeedToOpenAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 43/*OpenAction*/: if(init) {
+            case (int)BLAutomation.ActionType.Open: if(init) {
                 if(AIFOpen != null) { result = AIFOpen(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitOpenAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -246,7 +246,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickOpenAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 44/*PlantAction*/: if(init) {
+            case (int)BLAutomation.ActionType.Plant: if(init) {
                 if(AIFPlant != null) { result = AIFPlant(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitPlantAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -255,7 +255,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickPlantAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 51/*SelectBuildingAction*/: if(init) {
+            case (int)BLAutomation.ActionType.SelectBuilding: if(init) {
                 if(AIFSelectBuilding != null) { result = AIFSelectBuilding(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitSelectBuildingAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -264,7 +264,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickSelectBuildingAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 52/*SelectRandomCollectContractAction*/: if(init) {
+            case (int)BLAutomation.ActionType.SelectRandomCollectContract: if(init) {
                 if(AIFSelectRandomCollectContract != null) { result = AIFSelectRandomCollectContract(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitSelectRandomCollectContractAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -273,7 +273,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickSelectRandomCollectContractAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 54/*SelectToOpenAction*/: if(init) {
+            case (int)BLAutomation.ActionType.SelectToOpen: if(init) {
                 if(AIFSelectToOpen != null) { result = AIFSelectToOpen(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitSelectToOpenAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -282,7 +282,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickSelectToOpenAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 55/*SelectVTCollectContractAction*/: if(init) {
+            case (int)BLAutomation.ActionType.SelectVTCollectContract: if(init) {
                 if(AIFSelectVTCollectContract != null) { result = AIFSelectVTCollectContract(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitSelectVTCollectContractAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -291,7 +291,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickSelectVTCollectContractAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 56/*SelectVTStartContractAction*/: if(init) {
+            case (int)BLAutomation.ActionType.SelectVTStartContract: if(init) {
                 if(AIFSelectVTStartContract != null) { result = AIFSelectVTStartContract(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitSelectVTStartContractAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -300,7 +300,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickSelectVTStartContractAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 59/*SpeedupAction*/: if(init) {
+            case (int)BLAutomation.ActionType.Speedup: if(init) {
                 if(AIFSpeedup != null) { result = AIFSpeedup(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitSpeedupAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -309,7 +309,7 @@ public class BTAutomationT10 : Tree {
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickSpeedupAction(sender);
             else result = sender.ActiveAgent.Tick(sender);
             break;
-            case 60/*TestStartContractAction*/: if(init) {
+            case (int)BLAutomation.ActionType.TestStartContract: if(init) {
                 if(AIFTestStartContract != null) { result = AIFTestStartContract(sender); }
                 else if(sender.ActiveAgent is BAAutomation_BLAutomation) { result = ((BAAutomation_BLAutomation)sender.ActiveAgent).InitTestStartContractAction(sender); }
                 if(result == BehaveResult.Failure) break;
@@ -324,7 +324,7 @@ public class BTAutomationT10 : Tree {
         }
         // Cleared after every dispatch so one action's id and parameters never carry over to the
         // next; 61 means no action is running.
-        ActiveID = 61/*BT-end*/;
+        ActiveID = (int)BLAutomation.ActionType.Unknown;
         ActiveStringParameter = string.Empty;
         ActiveFloatParameter = 0;
         return result;
@@ -337,93 +337,93 @@ public class BTAutomationT10 : Tree {
         ActiveStringParameter = stringParameter;
         ActiveFloatParameter = floatParameter;
         switch(id) {
-            case 25/*BuildAction*/:
+            case (int)BLAutomation.ActionType.Build:
             if(ARFBuild != null) ARFBuild(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetBuildAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 27/*CalculateTimeToSpeedupAction*/:
+            case (int)BLAutomation.ActionType.CalculateTimeToSpeedup:
             if(ARFCalculateTimeToSpeedup != null) ARFCalculateTimeToSpeedup(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetCalculateTimeToSpeedupAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 28/*CanBuildAction*/:
+            case (int)BLAutomation.ActionType.CanBuild:
             if(ARFCanBuild != null) ARFCanBuild(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetCanBuildAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 31/*CanStoreItemAction*/:
+            case (int)BLAutomation.ActionType.CanStoreItem:
             if(ARFCanStoreItem != null) ARFCanStoreItem(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetCanStoreItemAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 37/*HarvestAction*/:
+            case (int)BLAutomation.ActionType.Harvest:
             if(ARFHarvest != null) ARFHarvest(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetHarvestAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 38/*HasVTActionAction*/:
+            case (int)BLAutomation.ActionType.HasVTAction:
             if(ARFHasVTAction != null) ARFHasVTAction(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetHasVTActionAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 41/*NeedsToBuildAction*/:
+            case (int)BLAutomation.ActionType.NeedsToBuild:
             if(ARFNeedsToBuild != null) ARFNeedsToBuild(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetNeedsToBuildAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 42/*NeedToOpenAction*/:
+            case (int)BLAutomation.ActionType.NeedToOpen:
             if(ARFNeedToOpen != null) ARFNeedToOpen(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetNeedToOpenAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 43/*OpenAction*/:
+            case (int)BLAutomation.ActionType.Open:
             if(ARFOpen != null) ARFOpen(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetOpenAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 44/*PlantAction*/:
+            case (int)BLAutomation.ActionType.Plant:
             if(ARFPlant != null) ARFPlant(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetPlantAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 51/*SelectBuildingAction*/:
+            case (int)BLAutomation.ActionType.SelectBuilding:
             if(ARFSelectBuilding != null) ARFSelectBuilding(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetSelectBuildingAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 52/*SelectRandomCollectContractAction*/:
+            case (int)BLAutomation.ActionType.SelectRandomCollectContract:
             if(ARFSelectRandomCollectContract != null) ARFSelectRandomCollectContract(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetSelectRandomCollectContractAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 54/*SelectToOpenAction*/:
+            case (int)BLAutomation.ActionType.SelectToOpen:
             if(ARFSelectToOpen != null) ARFSelectToOpen(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetSelectToOpenAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 55/*SelectVTCollectContractAction*/:
+            case (int)BLAutomation.ActionType.SelectVTCollectContract:
             if(ARFSelectVTCollectContract != null) ARFSelectVTCollectContract(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetSelectVTCollectContractAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 56/*SelectVTStartContractAction*/:
+            case (int)BLAutomation.ActionType.SelectVTStartContract:
             if(ARFSelectVTStartContract != null) ARFSelectVTStartContract(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetSelectVTStartContractAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 59/*SpeedupAction*/:
+            case (int)BLAutomation.ActionType.Speedup:
             if(ARFSpeedup != null) ARFSpeedup(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetSpeedupAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
-            case 60/*TestStartContractAction*/:
+            case (int)BLAutomation.ActionType.TestStartContract:
             if(ARFTestStartContract != null) ARFTestStartContract(sender);
             else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetTestStartContractAction(sender);
             else sender.ActiveAgent.Reset(sender);
             break;
         }
-        ActiveID = 61/*BT-end*/;
+        ActiveID = (int)BLAutomation.ActionType.Unknown;
         ActiveStringParameter = string.Empty;
         ActiveFloatParameter = 0;
     }
@@ -434,69 +434,69 @@ public class BTAutomationT10 : Tree {
     /// </summary>
     public override bool SetInitForward(int id, TickForward forward) {
         switch(id) {
-            case 25/*BuildAction*/: AIFBuild = forward; break;
-            case 27/*CalculateTimeToSpeedupAction*/: AIFCalculateTimeToSpeedup = forward; break;
-            case 28/*CanBuildAction*/: AIFCanBuild = forward; break;
-            case 31/*CanStoreItemAction*/: AIFCanStoreItem = forward; break;
-            case 37/*HarvestAction*/: AIFHarvest = forward; break;
-            case 38/*HasVTActionAction*/: AIFHasVTAction = forward; break;
-            case 41/*NeedsToBuildAction*/: AIFNeedsToBuild = forward; break;
-            case 42/*NeedToOpenAction*/: AIFNeedToOpen = forward; break;
-            case 43/*OpenAction*/: AIFOpen = forward; break;
-            case 44/*PlantAction*/: AIFPlant = forward; break;
-            case 51/*SelectBuildingAction*/: AIFSelectBuilding = forward; break;
-            case 52/*SelectRandomCollectContractAction*/: AIFSelectRandomCollectContract = forward; break;
-            case 54/*SelectToOpenAction*/: AIFSelectToOpen = forward; break;
-            case 55/*SelectVTCollectContractAction*/: AIFSelectVTCollectContract = forward; break;
-            case 56/*SelectVTStartContractAction*/: AIFSelectVTStartContract = forward; break;
-            case 59/*SpeedupAction*/: AIFSpeedup = forward; break;
-            case 60/*TestStartContractAction*/: AIFTestStartContract = forward; break;
+            case (int)BLAutomation.ActionType.Build: AIFBuild = forward; break;
+            case (int)BLAutomation.ActionType.CalculateTimeToSpeedup: AIFCalculateTimeToSpeedup = forward; break;
+            case (int)BLAutomation.ActionType.CanBuild: AIFCanBuild = forward; break;
+            case (int)BLAutomation.ActionType.CanStoreItem: AIFCanStoreItem = forward; break;
+            case (int)BLAutomation.ActionType.Harvest: AIFHarvest = forward; break;
+            case (int)BLAutomation.ActionType.HasVTAction: AIFHasVTAction = forward; break;
+            case (int)BLAutomation.ActionType.NeedsToBuild: AIFNeedsToBuild = forward; break;
+            case (int)BLAutomation.ActionType.NeedToOpen: AIFNeedToOpen = forward; break;
+            case (int)BLAutomation.ActionType.Open: AIFOpen = forward; break;
+            case (int)BLAutomation.ActionType.Plant: AIFPlant = forward; break;
+            case (int)BLAutomation.ActionType.SelectBuilding: AIFSelectBuilding = forward; break;
+            case (int)BLAutomation.ActionType.SelectRandomCollectContract: AIFSelectRandomCollectContract = forward; break;
+            case (int)BLAutomation.ActionType.SelectToOpen: AIFSelectToOpen = forward; break;
+            case (int)BLAutomation.ActionType.SelectVTCollectContract: AIFSelectVTCollectContract = forward; break;
+            case (int)BLAutomation.ActionType.SelectVTStartContract: AIFSelectVTStartContract = forward; break;
+            case (int)BLAutomation.ActionType.Speedup: AIFSpeedup = forward; break;
+            case (int)BLAutomation.ActionType.TestStartContract: AIFTestStartContract = forward; break;
             default: return false;
         }
         return true;
     }
     public override bool SetTickForward(int id, TickForward forward) {
         switch(id) {
-            case 25/*BuildAction*/: ATFBuild = forward; break;
-            case 27/*CalculateTimeToSpeedupAction*/: ATFCalculateTimeToSpeedup = forward; break;
-            case 28/*CanBuildAction*/: ATFCanBuild = forward; break;
-            case 31/*CanStoreItemAction*/: ATFCanStoreItem = forward; break;
-            case 37/*HarvestAction*/: ATFHarvest = forward; break;
-            case 38/*HasVTActionAction*/: ATFHasVTAction = forward; break;
-            case 41/*NeedsToBuildAction*/: ATFNeedsToBuild = forward; break;
-            case 42/*NeedToOpenAction*/: ATFNeedToOpen = forward; break;
-            case 43/*OpenAction*/: ATFOpen = forward; break;
-            case 44/*PlantAction*/: ATFPlant = forward; break;
-            case 51/*SelectBuildingAction*/: ATFSelectBuilding = forward; break;
-            case 52/*SelectRandomCollectContractAction*/: ATFSelectRandomCollectContract = forward; break;
-            case 54/*SelectToOpenAction*/: ATFSelectToOpen = forward; break;
-            case 55/*SelectVTCollectContractAction*/: ATFSelectVTCollectContract = forward; break;
-            case 56/*SelectVTStartContractAction*/: ATFSelectVTStartContract = forward; break;
-            case 59/*SpeedupAction*/: ATFSpeedup = forward; break;
-            case 60/*TestStartContractAction*/: ATFTestStartContract = forward; break;
+            case (int)BLAutomation.ActionType.Build: ATFBuild = forward; break;
+            case (int)BLAutomation.ActionType.CalculateTimeToSpeedup: ATFCalculateTimeToSpeedup = forward; break;
+            case (int)BLAutomation.ActionType.CanBuild: ATFCanBuild = forward; break;
+            case (int)BLAutomation.ActionType.CanStoreItem: ATFCanStoreItem = forward; break;
+            case (int)BLAutomation.ActionType.Harvest: ATFHarvest = forward; break;
+            case (int)BLAutomation.ActionType.HasVTAction: ATFHasVTAction = forward; break;
+            case (int)BLAutomation.ActionType.NeedsToBuild: ATFNeedsToBuild = forward; break;
+            case (int)BLAutomation.ActionType.NeedToOpen: ATFNeedToOpen = forward; break;
+            case (int)BLAutomation.ActionType.Open: ATFOpen = forward; break;
+            case (int)BLAutomation.ActionType.Plant: ATFPlant = forward; break;
+            case (int)BLAutomation.ActionType.SelectBuilding: ATFSelectBuilding = forward; break;
+            case (int)BLAutomation.ActionType.SelectRandomCollectContract: ATFSelectRandomCollectContract = forward; break;
+            case (int)BLAutomation.ActionType.SelectToOpen: ATFSelectToOpen = forward; break;
+            case (int)BLAutomation.ActionType.SelectVTCollectContract: ATFSelectVTCollectContract = forward; break;
+            case (int)BLAutomation.ActionType.SelectVTStartContract: ATFSelectVTStartContract = forward; break;
+            case (int)BLAutomation.ActionType.Speedup: ATFSpeedup = forward; break;
+            case (int)BLAutomation.ActionType.TestStartContract: ATFTestStartContract = forward; break;
             default: return false;
         }
         return true;
     }
     public override bool SetResetForward(int id, ResetForward forward) {
         switch(id) {
-            case 25/*BuildAction*/: ARFBuild = forward; break;
-            case 27/*CalculateTimeToSpeedupAction*/: ARFCalculateTimeToSpeedup = forward; break;
-            case 28/*CanBuildAction*/: ARFCanBuild = forward; break;
-            case 31/*CanStoreItemAction*/: ARFCanStoreItem = forward; break;
-            case 37/*HarvestAction*/: ARFHarvest = forward; break;
-            case 38/*HasVTActionAction*/: ARFHasVTAction = forward; break;
-            case 41/*NeedsToBuildAction*/: ARFNeedsToBuild = forward; break;
-            case 42/*NeedToOpenAction*/: ARFNeedToOpen = forward; break;
-            case 43/*OpenAction*/: ARFOpen = forward; break;
-            case 44/*PlantAction*/: ARFPlant = forward; break;
-            case 51/*SelectBuildingAction*/: ARFSelectBuilding = forward; break;
-            case 52/*SelectRandomCollectContractAction*/: ARFSelectRandomCollectContract = forward; break;
-            case 54/*SelectToOpenAction*/: ARFSelectToOpen = forward; break;
-            case 55/*SelectVTCollectContractAction*/: ARFSelectVTCollectContract = forward; break;
-            case 56/*SelectVTStartContractAction*/: ARFSelectVTStartContract = forward; break;
-            case 59/*SpeedupAction*/: ARFSpeedup = forward; break;
-            case 60/*TestStartContractAction*/: ARFTestStartContract = forward; break;
+            case (int)BLAutomation.ActionType.Build: ARFBuild = forward; break;
+            case (int)BLAutomation.ActionType.CalculateTimeToSpeedup: ARFCalculateTimeToSpeedup = forward; break;
+            case (int)BLAutomation.ActionType.CanBuild: ARFCanBuild = forward; break;
+            case (int)BLAutomation.ActionType.CanStoreItem: ARFCanStoreItem = forward; break;
+            case (int)BLAutomation.ActionType.Harvest: ARFHarvest = forward; break;
+            case (int)BLAutomation.ActionType.HasVTAction: ARFHasVTAction = forward; break;
+            case (int)BLAutomation.ActionType.NeedsToBuild: ARFNeedsToBuild = forward; break;
+            case (int)BLAutomation.ActionType.NeedToOpen: ARFNeedToOpen = forward; break;
+            case (int)BLAutomation.ActionType.Open: ARFOpen = forward; break;
+            case (int)BLAutomation.ActionType.Plant: ARFPlant = forward; break;
+            case (int)BLAutomation.ActionType.SelectBuilding: ARFSelectBuilding = forward; break;
+            case (int)BLAutomation.ActionType.SelectRandomCollectContract: ARFSelectRandomCollectContract = forward; break;
+            case (int)BLAutomation.ActionType.SelectToOpen: ARFSelectToOpen = forward; break;
+            case (int)BLAutomation.ActionType.SelectVTCollectContract: ARFSelectVTCollectContract = forward; break;
+            case (int)BLAutomation.ActionType.SelectVTStartContract: ARFSelectVTStartContract = forward; break;
+            case (int)BLAutomation.ActionType.Speedup: ARFSpeedup = forward; break;
+            case (int)BLAutomation.ActionType.TestStartContract: ARFTestStartContract = forward; break;
             default: return false;
         }
         return true;
@@ -506,23 +506,23 @@ public class BTAutomationT10 : Tree {
     /// </summary>
     public override void ReflectForwards(object target) {
         if(target != null) {
-            ReflectForwards(target, 25/*BuildAction*/, "BuildAction");
-            ReflectForwards(target, 27/*CalculateTimeToSpeedupAction*/, "CalculateTimeToSpeedupAction");
-            ReflectForwards(target, 28/*CanBuildAction*/, "CanBuildAction");
-            ReflectForwards(target, 31/*CanStoreItemAction*/, "CanStoreItemAction");
-            ReflectForwards(target, 37/*HarvestAction*/, "HarvestAction");
-            ReflectForwards(target, 38/*HasVTActionAction*/, "HasVTActionAction");
-            ReflectForwards(target, 41/*NeedsToBuildAction*/, "NeedsToBuildAction");
-            ReflectForwards(target, 42/*NeedToOpenAction*/, "NeedToOpenAction");
-            ReflectForwards(target, 43/*OpenAction*/, "OpenAction");
-            ReflectForwards(target, 44/*PlantAction*/, "PlantAction");
-            ReflectForwards(target, 51/*SelectBuildingAction*/, "SelectBuildingAction");
-            ReflectForwards(target, 52/*SelectRandomCollectContractAction*/, "SelectRandomCollectContractAction");
-            ReflectForwards(target, 54/*SelectToOpenAction*/, "SelectToOpenAction");
-            ReflectForwards(target, 55/*SelectVTCollectContractAction*/, "SelectVTCollectContractAction");
-            ReflectForwards(target, 56/*SelectVTStartContractAction*/, "SelectVTStartContractAction");
-            ReflectForwards(target, 59/*SpeedupAction*/, "SpeedupAction");
-            ReflectForwards(target, 60/*TestStartContractAction*/, "TestStartContractAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.Build, "BuildAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.CalculateTimeToSpeedup, "CalculateTimeToSpeedupAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.CanBuild, "CanBuildAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.CanStoreItem, "CanStoreItemAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.Harvest, "HarvestAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.HasVTAction, "HasVTActionAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.NeedsToBuild, "NeedsToBuildAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.NeedToOpen, "NeedToOpenAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.Open, "OpenAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.Plant, "PlantAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.SelectBuilding, "SelectBuildingAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.SelectRandomCollectContract, "SelectRandomCollectContractAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.SelectToOpen, "SelectToOpenAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.SelectVTCollectContract, "SelectVTCollectContractAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.SelectVTStartContract, "SelectVTStartContractAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.Speedup, "SpeedupAction");
+            ReflectForwards(target, (int)BLAutomation.ActionType.TestStartContract, "TestStartContractAction");
         }
     }
 	private int idx0;
@@ -566,9 +566,9 @@ public class BTAutomationT10 : Tree {
         SetActiveComponent(1/*BT1-Init*/);
 		// Actions are dispatched through sender, so the forwards and agent of the tree that
 		// started the tick are used, which need not be this instance's.
-		BehaveResult result = sender.TickAgent(38/*HasVTActionAction*/, init1, sender, string.Empty, 0);
+		BehaveResult result = sender.TickAgent((int)BLAutomation.ActionType.HasVTAction, init1, sender, string.Empty, 0);
 		// Recorded after the call, whatever the result, including Running.
-		sender.LastTicked = sender.LastTickedAction = 38;
+		sender.LastTicked = sender.LastTickedAction = (int)BLAutomation.ActionType.HasVTAction;
 		// Init is requested again only once the action has finished. While it returns Running,
 		// later ticks call only its tick step. Reset1 also sets the flag back to true.
 		init1 = result != BehaveResult.Running;
@@ -583,7 +583,7 @@ public class BTAutomationT10 : Tree {
 	private void Reset1(Tree sender) {
 		if(!rst1) return;
 		init1 = true;
-		sender.ResetAgent(38/*HasVTActionAction*/, sender, string.Empty, 0);
+		sender.ResetAgent((int)BLAutomation.ActionType.HasVTAction, sender, string.Empty, 0);
 		rst1 = false;
 	}
 	private int idx2;
@@ -677,8 +677,8 @@ public class BTAutomationT10 : Tree {
 	private BehaveResult Tick4(Tree sender) {
         rst4=true;
         SetActiveComponent(4/*BT1-Init*/);
-		BehaveResult result = sender.TickAgent(27/*CalculateTimeToSpeedupAction*/, init4, sender, string.Empty, 0);
-		sender.LastTicked = sender.LastTickedAction = 27;
+		BehaveResult result = sender.TickAgent((int)BLAutomation.ActionType.CalculateTimeToSpeedup, init4, sender, string.Empty, 0);
+		sender.LastTicked = sender.LastTickedAction = (int)BLAutomation.ActionType.CalculateTimeToSpeedup;
 		// Same rule as init1: Init runs again only after the calculation finishes or is reset.
 		init4 = result != BehaveResult.Running;
 		switch(result) {
@@ -690,14 +690,14 @@ public class BTAutomationT10 : Tree {
 	private void Reset4(Tree sender) {
 		if(!rst4) return;
 		init4 = true;
-		sender.ResetAgent(27/*CalculateTimeToSpeedupAction*/, sender, string.Empty, 0);
+		sender.ResetAgent((int)BLAutomation.ActionType.CalculateTimeToSpeedup, sender, string.Empty, 0);
 		rst4 = false;
 	}
 	private BehaveResult Tick5(Tree sender) {
         rst5=true;
         SetActiveComponent(5/*BT1-Init*/);
-		BehaveResult result = sender.TickAgent(59/*SpeedupAction*/, init5, sender, string.Empty, 0);
-		sender.LastTicked = sender.LastTickedAction = 59;
+		BehaveResult result = sender.TickAgent((int)BLAutomation.ActionType.Speedup, init5, sender, string.Empty, 0);
+		sender.LastTicked = sender.LastTickedAction = (int)BLAutomation.ActionType.Speedup;
 		// Same rule as init1, for the speed-up action.
 		init5 = result != BehaveResult.Running;
 		switch(result) {
@@ -709,7 +709,7 @@ public class BTAutomationT10 : Tree {
 	private void Reset5(Tree sender) {
 		if(!rst5) return;
 		init5 = true;
-		sender.ResetAgent(59/*SpeedupAction*/, sender, string.Empty, 0);
+		sender.ResetAgent((int)BLAutomation.ActionType.Speedup, sender, string.Empty, 0);
 		rst5 = false;
 	}
 	// BT-Tick: BT2-Tick: Sequence

@@ -38,7 +38,7 @@ public class BTAutomationT11 : Tree {
         Behave.Runtime.Core.Init();
         ActiveCollection = collection;
         ActiveContext = 21;
-        LastTickedAction = LastTicked = ActiveID = 61;
+        LastTickedAction = LastTicked = ActiveID = (int)BLAutomation.ActionType.Unknown;
         LastTickedDecorator = 62;
         ActiveComponent = -1;
         TickInit = TickActive = false;
@@ -139,8 +139,8 @@ public class BTAutomationT11 : Tree {
         ActiveAgent = null;
         // Leaves the last-ticked markers, context and idle ID with the same values the main
         // constructor gives them.
-        LastTickedAction = 61;
-        LastTicked = 61;
+        LastTickedAction = (int)BLAutomation.ActionType.Unknown;
+        LastTicked = (int)BLAutomation.ActionType.Unknown;
         LastTickedDecorator = 62;
         ActiveContext = 21;
     }
@@ -160,7 +160,7 @@ public class BTAutomationT11 : Tree {
         // matching method on a BAAutomation_BLAutomation agent, then the agent's generic Tick.
         // Setting a forward therefore overrides the typed agent.
         switch(id) {
-            case 32: {
+            case (int)BLAutomation.ActionType.ClickOnLevelupWindow: {
                 // With no init forward and an agent of another type, init does nothing and result
                 // stays Success, so the tick step still runs. Only an init Failure skips the tick
                 // and is returned as is.
@@ -185,7 +185,7 @@ public class BTAutomationT11 : Tree {
                 }
                 break;
             }
-            case 40: {
+            case (int)BLAutomation.ActionType.LevelupPlaying: {
                 if(init) {
                     if(AIFLevelupPlaying != null) {
                         result = AIFLevelupPlaying(sender);
@@ -207,7 +207,7 @@ public class BTAutomationT11 : Tree {
                 }
                 break;
             }
-            case 45: {
+            case (int)BLAutomation.ActionType.ProfLevelupResolve: {
                 if(init) {
                     if(AIFProfLevelupResolve != null) {
                         result = AIFProfLevelupResolve(sender);
@@ -229,7 +229,7 @@ public class BTAutomationT11 : Tree {
                 }
                 break;
             }
-            case 46: {
+            case (int)BLAutomation.ActionType.Quicksave: {
                 if(init) {
                     if(AIFQuicksave != null) {
                         result = AIFQuicksave(sender);
@@ -251,7 +251,7 @@ public class BTAutomationT11 : Tree {
                 }
                 break;
             }
-            case 48: {
+            case (int)BLAutomation.ActionType.ResolveDialogWindow: {
                 if(init) {
                     if(AIFResolveDialogWindow != null) {
                         result = AIFResolveDialogWindow(sender);
@@ -273,7 +273,7 @@ public class BTAutomationT11 : Tree {
                 }
                 break;
             }
-            case 49: {
+            case (int)BLAutomation.ActionType.ResolveOfferWindow: {
                 if(init) {
                     if(AIFResolveOfferWindow != null) {
                         result = AIFResolveOfferWindow(sender);
@@ -295,7 +295,7 @@ public class BTAutomationT11 : Tree {
                 }
                 break;
             }
-            case 50: {
+            case (int)BLAutomation.ActionType.ResolveOpenChestUI: {
                 if(init) {
                     if(AIFResolveOpenChestUI != null) {
                         result = AIFResolveOpenChestUI(sender);
@@ -327,7 +327,7 @@ public class BTAutomationT11 : Tree {
         }
         // Active ID and parameters are put back to their idle values after every dispatch, so they
         // are only meaningful while an action call is in progress.
-        ActiveID = 61;
+        ActiveID = (int)BLAutomation.ActionType.Unknown;
         ActiveStringParameter = "";
         ActiveFloatParameter = 0f;
         return result;
@@ -342,7 +342,7 @@ public class BTAutomationT11 : Tree {
         ActiveStringParameter = stringParameter;
         ActiveFloatParameter = floatParameter;
         switch(id) {
-            case 32: {
+            case (int)BLAutomation.ActionType.ClickOnLevelupWindow: {
                 if(ARFClickOnLevelupWindow != null) {
                     ARFClickOnLevelupWindow(sender);
                 } else if(sender.ActiveAgent is BAAutomation_BLAutomation) {
@@ -352,7 +352,7 @@ public class BTAutomationT11 : Tree {
                 }
                 break;
             }
-            case 40: {
+            case (int)BLAutomation.ActionType.LevelupPlaying: {
                 if(ARFLevelupPlaying != null) {
                     ARFLevelupPlaying(sender);
                 } else if(sender.ActiveAgent is BAAutomation_BLAutomation) {
@@ -362,7 +362,7 @@ public class BTAutomationT11 : Tree {
                 }
                 break;
             }
-            case 45: {
+            case (int)BLAutomation.ActionType.ProfLevelupResolve: {
                 if(ARFProfLevelupResolve != null) {
                     ARFProfLevelupResolve(sender);
                 } else if(sender.ActiveAgent is BAAutomation_BLAutomation) {
@@ -372,7 +372,7 @@ public class BTAutomationT11 : Tree {
                 }
                 break;
             }
-            case 46: {
+            case (int)BLAutomation.ActionType.Quicksave: {
                 if(ARFQuicksave != null) {
                     ARFQuicksave(sender);
                 } else if(sender.ActiveAgent is BAAutomation_BLAutomation) {
@@ -382,7 +382,7 @@ public class BTAutomationT11 : Tree {
                 }
                 break;
             }
-            case 48: {
+            case (int)BLAutomation.ActionType.ResolveDialogWindow: {
                 if(ARFResolveDialogWindow != null) {
                     ARFResolveDialogWindow(sender);
                 } else if(sender.ActiveAgent is BAAutomation_BLAutomation) {
@@ -392,7 +392,7 @@ public class BTAutomationT11 : Tree {
                 }
                 break;
             }
-            case 49: {
+            case (int)BLAutomation.ActionType.ResolveOfferWindow: {
                 if(ARFResolveOfferWindow != null) {
                     ARFResolveOfferWindow(sender);
                 } else if(sender.ActiveAgent is BAAutomation_BLAutomation) {
@@ -402,7 +402,7 @@ public class BTAutomationT11 : Tree {
                 }
                 break;
             }
-            case 50: {
+            case (int)BLAutomation.ActionType.ResolveOpenChestUI: {
                 if(ARFResolveOpenChestUI != null) {
                     ARFResolveOpenChestUI(sender);
                 } else if(sender.ActiveAgent is BAAutomation_BLAutomation) {
@@ -416,7 +416,7 @@ public class BTAutomationT11 : Tree {
                 break;
             }
         }
-        ActiveID = 61;
+        ActiveID = (int)BLAutomation.ActionType.Unknown;
         ActiveStringParameter = "";
         ActiveFloatParameter = 0f;
     }
@@ -424,13 +424,13 @@ public class BTAutomationT11 : Tree {
     // Set the init forward-function.
     public override bool SetInitForward(int id, TickForward forward) {
         switch(id) {
-            case 32: AIFClickOnLevelupWindow = forward; break;
-            case 40: AIFLevelupPlaying = forward; break;
-            case 45: AIFProfLevelupResolve = forward; break;
-            case 46: AIFQuicksave = forward; break;
-            case 48: AIFResolveDialogWindow = forward; break;
-            case 49: AIFResolveOfferWindow = forward; break;
-            case 50: AIFResolveOpenChestUI = forward; break;
+            case (int)BLAutomation.ActionType.ClickOnLevelupWindow: AIFClickOnLevelupWindow = forward; break;
+            case (int)BLAutomation.ActionType.LevelupPlaying: AIFLevelupPlaying = forward; break;
+            case (int)BLAutomation.ActionType.ProfLevelupResolve: AIFProfLevelupResolve = forward; break;
+            case (int)BLAutomation.ActionType.Quicksave: AIFQuicksave = forward; break;
+            case (int)BLAutomation.ActionType.ResolveDialogWindow: AIFResolveDialogWindow = forward; break;
+            case (int)BLAutomation.ActionType.ResolveOfferWindow: AIFResolveOfferWindow = forward; break;
+            case (int)BLAutomation.ActionType.ResolveOpenChestUI: AIFResolveOpenChestUI = forward; break;
             // Returns false for IDs not in this tree, so the caller can tell the forward was not
             // installed.
             default: return false;
@@ -441,13 +441,13 @@ public class BTAutomationT11 : Tree {
     // Set the tick forward-function.
     public override bool SetTickForward(int id, TickForward forward) {
         switch(id) {
-            case 32: ATFClickOnLevelupWindow = forward; break;
-            case 40: ATFLevelupPlaying = forward; break;
-            case 45: ATFProfLevelupResolve = forward; break;
-            case 46: ATFQuicksave = forward; break;
-            case 48: ATFResolveDialogWindow = forward; break;
-            case 49: ATFResolveOfferWindow = forward; break;
-            case 50: ATFResolveOpenChestUI = forward; break;
+            case (int)BLAutomation.ActionType.ClickOnLevelupWindow: ATFClickOnLevelupWindow = forward; break;
+            case (int)BLAutomation.ActionType.LevelupPlaying: ATFLevelupPlaying = forward; break;
+            case (int)BLAutomation.ActionType.ProfLevelupResolve: ATFProfLevelupResolve = forward; break;
+            case (int)BLAutomation.ActionType.Quicksave: ATFQuicksave = forward; break;
+            case (int)BLAutomation.ActionType.ResolveDialogWindow: ATFResolveDialogWindow = forward; break;
+            case (int)BLAutomation.ActionType.ResolveOfferWindow: ATFResolveOfferWindow = forward; break;
+            case (int)BLAutomation.ActionType.ResolveOpenChestUI: ATFResolveOpenChestUI = forward; break;
             default: return false;
         }
         return true;
@@ -456,13 +456,13 @@ public class BTAutomationT11 : Tree {
     // Set the reset forward-function.
     public override bool SetResetForward(int id, ResetForward forward) {
         switch(id) {
-            case 32: ARFClickOnLevelupWindow = forward; break;
-            case 40: ARFLevelupPlaying = forward; break;
-            case 45: ARFProfLevelupResolve = forward; break;
-            case 46: ARFQuicksave = forward; break;
-            case 48: ARFResolveDialogWindow = forward; break;
-            case 49: ARFResolveOfferWindow = forward; break;
-            case 50: ARFResolveOpenChestUI = forward; break;
+            case (int)BLAutomation.ActionType.ClickOnLevelupWindow: ARFClickOnLevelupWindow = forward; break;
+            case (int)BLAutomation.ActionType.LevelupPlaying: ARFLevelupPlaying = forward; break;
+            case (int)BLAutomation.ActionType.ProfLevelupResolve: ARFProfLevelupResolve = forward; break;
+            case (int)BLAutomation.ActionType.Quicksave: ARFQuicksave = forward; break;
+            case (int)BLAutomation.ActionType.ResolveDialogWindow: ARFResolveDialogWindow = forward; break;
+            case (int)BLAutomation.ActionType.ResolveOfferWindow: ARFResolveOfferWindow = forward; break;
+            case (int)BLAutomation.ActionType.ResolveOpenChestUI: ARFResolveOpenChestUI = forward; break;
             default: return false;
         }
         return true;
@@ -473,13 +473,13 @@ public class BTAutomationT11 : Tree {
         if(target == null) {
             return;
         }
-        ReflectForwards(target, 32, "ClickOnLevelupWindowAction");
-        ReflectForwards(target, 40, "LevelupPlayingAction");
-        ReflectForwards(target, 45, "ProfLevelupResolveAction");
-        ReflectForwards(target, 46, "QuicksaveAction");
-        ReflectForwards(target, 48, "ResolveDialogWindowAction");
-        ReflectForwards(target, 49, "ResolveOfferWindowAction");
-        ReflectForwards(target, 50, "ResolveOpenChestUIAction");
+        ReflectForwards(target, (int)BLAutomation.ActionType.ClickOnLevelupWindow, "ClickOnLevelupWindowAction");
+        ReflectForwards(target, (int)BLAutomation.ActionType.LevelupPlaying, "LevelupPlayingAction");
+        ReflectForwards(target, (int)BLAutomation.ActionType.ProfLevelupResolve, "ProfLevelupResolveAction");
+        ReflectForwards(target, (int)BLAutomation.ActionType.Quicksave, "QuicksaveAction");
+        ReflectForwards(target, (int)BLAutomation.ActionType.ResolveDialogWindow, "ResolveDialogWindowAction");
+        ReflectForwards(target, (int)BLAutomation.ActionType.ResolveOfferWindow, "ResolveOfferWindowAction");
+        ReflectForwards(target, (int)BLAutomation.ActionType.ResolveOpenChestUI, "ResolveOpenChestUIAction");
     }
 
     /// <summary>
@@ -563,8 +563,8 @@ public class BTAutomationT11 : Tree {
     private BehaveResult Tick1(Tree sender) {
         rst1 = true;
         SetActiveComponent(1);
-        BehaveResult result = sender.TickAgent(49, init1, sender, "", 0f);
-        sender.LastTickedAction = sender.LastTicked = 49;
+        BehaveResult result = sender.TickAgent((int)BLAutomation.ActionType.ResolveOfferWindow, init1, sender, "", 0f);
+        sender.LastTickedAction = sender.LastTicked = (int)BLAutomation.ActionType.ResolveOfferWindow;
         // init1 stays false only while the action is Running, so the init step runs once per run
         // of the action. A finished action gets its init step again on the next start.
         init1 = result != BehaveResult.Running;
@@ -587,14 +587,14 @@ public class BTAutomationT11 : Tree {
         // Reset forces the next tick to begin with the init step, even if the action was stopped
         // while Running.
         init1 = true;
-        sender.ResetAgent(49, sender, "", 0f);
+        sender.ResetAgent((int)BLAutomation.ActionType.ResolveOfferWindow, sender, "", 0f);
         rst1 = false;
     }
     private BehaveResult Tick2(Tree sender) {
         rst2 = true;
         SetActiveComponent(2);
-        BehaveResult result = sender.TickAgent(48, init2, sender, "", 0f);
-        sender.LastTickedAction = sender.LastTicked = 48;
+        BehaveResult result = sender.TickAgent((int)BLAutomation.ActionType.ResolveDialogWindow, init2, sender, "", 0f);
+        sender.LastTickedAction = sender.LastTicked = (int)BLAutomation.ActionType.ResolveDialogWindow;
         init2 = result != BehaveResult.Running;
         switch(result) {
             case BehaveResult.Success: Reset2(sender);
@@ -611,7 +611,7 @@ public class BTAutomationT11 : Tree {
             return;
         }
         init2 = true;
-        sender.ResetAgent(48, sender, "", 0f);
+        sender.ResetAgent((int)BLAutomation.ActionType.ResolveDialogWindow, sender, "", 0f);
         rst2 = false;
     }
     private BehaveResult Tick3(Tree sender) {
@@ -640,8 +640,8 @@ public class BTAutomationT11 : Tree {
     private BehaveResult Tick4(Tree sender) {
         rst4 = true;
         SetActiveComponent(4);
-        BehaveResult result = sender.TickAgent(50, init4, sender, "", 0f);
-        sender.LastTickedAction = sender.LastTicked = 50;
+        BehaveResult result = sender.TickAgent((int)BLAutomation.ActionType.ResolveOpenChestUI, init4, sender, "", 0f);
+        sender.LastTickedAction = sender.LastTicked = (int)BLAutomation.ActionType.ResolveOpenChestUI;
         init4 = result != BehaveResult.Running;
         switch(result) {
             case BehaveResult.Success: Reset4(sender);
@@ -658,14 +658,14 @@ public class BTAutomationT11 : Tree {
             return;
         }
         init4 = true;
-        sender.ResetAgent(50, sender, "", 0f);
+        sender.ResetAgent((int)BLAutomation.ActionType.ResolveOpenChestUI, sender, "", 0f);
         rst4 = false;
     }
     private BehaveResult Tick5(Tree sender) {
         rst5 = true;
         SetActiveComponent(5);
-        BehaveResult result = sender.TickAgent(45, init5, sender, "", 0f);
-        sender.LastTickedAction = sender.LastTicked = 45;
+        BehaveResult result = sender.TickAgent((int)BLAutomation.ActionType.ProfLevelupResolve, init5, sender, "", 0f);
+        sender.LastTickedAction = sender.LastTicked = (int)BLAutomation.ActionType.ProfLevelupResolve;
         init5 = result != BehaveResult.Running;
         switch(result) {
             case BehaveResult.Success: Reset5(sender);
@@ -682,7 +682,7 @@ public class BTAutomationT11 : Tree {
             return;
         }
         init5 = true;
-        sender.ResetAgent(45, sender, "", 0f);
+        sender.ResetAgent((int)BLAutomation.ActionType.ProfLevelupResolve, sender, "", 0f);
         rst5 = false;
     }
 }

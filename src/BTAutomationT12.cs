@@ -27,7 +27,7 @@ internal BTAutomationT12(IAgent agent, ICollection collection, bool reflectAgent
     Core.Init();
     ActiveCollection = collection;
     ActiveContext = 21;
-    LastTickedAction = LastTicked = ActiveID = 61;
+    LastTickedAction = LastTicked = ActiveID = (int)BLAutomation.ActionType.Unknown;
     LastTickedDecorator = 62;
     ActiveComponent = -1;
     
@@ -93,7 +93,7 @@ ActiveData = data;
 Reset0(sender);
 ActiveData = null;
 ActiveAgent = null;
-LastTickedAction = LastTicked = 61;
+LastTickedAction = LastTicked = (int)BLAutomation.ActionType.Unknown;
 LastTickedDecorator = 62;
 ActiveContext = 21;
 }
@@ -106,7 +106,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 	ActiveFloatParameter = floatParameter;
 	switch(id)
 	{
-	case 33:
+	case (int)BLAutomation.ActionType.CollectWorldDecor:
 		// The init handler runs only on the first tick of a run. If it fails, the tick handler is
 		// skipped and Failure is returned. Any other init result is overwritten by the tick
 		// handler. With no init forward and an agent of another type, init does nothing and the
@@ -121,7 +121,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickCollectWorldDecorAction(sender);
 		else result = sender.ActiveAgent.Tick(sender);
 		break;
-	case 39:
+	case (int)BLAutomation.ActionType.HasWorldDecor:
 		if(init)
 		{
 			if(AIFHasWorldDecor != null) result = AIFHasWorldDecor(sender);
@@ -132,7 +132,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickHasWorldDecorAction(sender);
 		else result = sender.ActiveAgent.Tick(sender);
 		break;
-	case 57:
+	case (int)BLAutomation.ActionType.ShouldCollectWorldDecor:
 		if(init)
 		{
 			if(AIFShouldCollectWorldDecor != null) result = AIFShouldCollectWorldDecor(sender);
@@ -151,7 +151,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 	}
 	// These are the idle values the constructor sets, so the fields hold call data only during a
 	// dispatch.
-	ActiveID = 61;
+	ActiveID = (int)BLAutomation.ActionType.Unknown;
 	ActiveStringParameter = string.Empty;
 	ActiveFloatParameter = 0.0f;
 	return result;
@@ -164,23 +164,23 @@ ActiveFloatParameter = floatParameter;
 // Unlike TickAgent, this ignores an unknown id without logging.
 switch(id)
 {
-case 33:
+case (int)BLAutomation.ActionType.CollectWorldDecor:
 	if(ARFCollectWorldDecor != null) ARFCollectWorldDecor(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetCollectWorldDecorAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
-case 39:
+case (int)BLAutomation.ActionType.HasWorldDecor:
 	if(ARFHasWorldDecor != null) ARFHasWorldDecor(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetHasWorldDecorAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
-case 57:
+case (int)BLAutomation.ActionType.ShouldCollectWorldDecor:
 	if(ARFShouldCollectWorldDecor != null) ARFShouldCollectWorldDecor(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetShouldCollectWorldDecorAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
 }
-ActiveID = 61;
+ActiveID = (int)BLAutomation.ActionType.Unknown;
 ActiveStringParameter = string.Empty;
 ActiveFloatParameter = 0.0f;
 }
@@ -188,13 +188,13 @@ public override bool SetInitForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 33:
+case (int)BLAutomation.ActionType.CollectWorldDecor:
 AIFCollectWorldDecor = forward;
 break;
-case 39:
+case (int)BLAutomation.ActionType.HasWorldDecor:
 AIFHasWorldDecor = forward;
 break;
-case 57:
+case (int)BLAutomation.ActionType.ShouldCollectWorldDecor:
 AIFShouldCollectWorldDecor = forward;
 break;
 default:
@@ -207,13 +207,13 @@ public override bool SetTickForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 33:
+case (int)BLAutomation.ActionType.CollectWorldDecor:
 ATFCollectWorldDecor = forward;
 break;
-case 39:
+case (int)BLAutomation.ActionType.HasWorldDecor:
 ATFHasWorldDecor = forward;
 break;
-case 57:
+case (int)BLAutomation.ActionType.ShouldCollectWorldDecor:
 ATFShouldCollectWorldDecor = forward;
 break;
 default:
@@ -225,13 +225,13 @@ public override bool SetResetForward(int id, ResetForward forward)
 {
 switch(id)
 {
-case 33:
+case (int)BLAutomation.ActionType.CollectWorldDecor:
 ARFCollectWorldDecor = forward;
 break;
-case 39:
+case (int)BLAutomation.ActionType.HasWorldDecor:
 ARFHasWorldDecor = forward;
 break;
-case 57:
+case (int)BLAutomation.ActionType.ShouldCollectWorldDecor:
 ARFShouldCollectWorldDecor = forward;
 break;
 default:
@@ -244,9 +244,9 @@ public override void ReflectForwards(object target)
 // A null target leaves every forward as it is.
 if(target != null)
 {
-ReflectForwards(target, 33, "CollectWorldDecorAction");
-ReflectForwards(target, 39, "HasWorldDecorAction");
-ReflectForwards(target, 57, "ShouldCollectWorldDecorAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.CollectWorldDecor, "CollectWorldDecorAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.HasWorldDecor, "HasWorldDecorAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.ShouldCollectWorldDecor, "ShouldCollectWorldDecorAction");
 }
 }
 
@@ -306,7 +306,7 @@ private BehaveResult Tick1(Tree sender)
 {
 rst1 = true; SetActiveComponent(1);
 
-BehaveResult __result = sender.TickAgent(39, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = 39; sender.LastTicked = 39; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.HasWorldDecor, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.HasWorldDecor; sender.LastTicked = (int)BLAutomation.ActionType.HasWorldDecor; ;
 // While the action reports Running, init stays false so the next tick skips the init handler. It
 // becomes true again when the action finishes or is reset.
 init1 = (__result != BehaveResult.Running);
@@ -324,7 +324,7 @@ private void Reset1(Tree sender)
 // Only an action ticked since the last reset gets a ResetAgent call.
 if(!rst1) return;
 init1 = true;
-sender.ResetAgent(39, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.HasWorldDecor, sender, string.Empty, 0.0f);
 rst1 = false;
 }
 private bool rst2 = false;
@@ -332,7 +332,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent(33, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = 33; sender.LastTicked = 33; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.CollectWorldDecor, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.CollectWorldDecor; sender.LastTicked = (int)BLAutomation.ActionType.CollectWorldDecor; ;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -347,7 +347,7 @@ private void Reset2(Tree sender)
 {
 if(!rst2) return;
 init2 = true;
-sender.ResetAgent(33, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.CollectWorldDecor, sender, string.Empty, 0.0f);
 rst2 = false;
 }
 private bool rst3 = false;
@@ -355,7 +355,7 @@ private BehaveResult Tick3(Tree sender)
 {
 rst3 = true; SetActiveComponent(3);
 
-BehaveResult __result = sender.TickAgent(57, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = 57; sender.LastTicked = 57; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.ShouldCollectWorldDecor, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.ShouldCollectWorldDecor; sender.LastTicked = (int)BLAutomation.ActionType.ShouldCollectWorldDecor; ;
 init3 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -370,7 +370,7 @@ private void Reset3(Tree sender)
 {
 if(!rst3) return;
 init3 = true;
-sender.ResetAgent(57, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.ShouldCollectWorldDecor, sender, string.Empty, 0.0f);
 rst3 = false;
 }
 #endregion

@@ -24,7 +24,7 @@ internal BTAutomationT13(IAgent agent, ICollection collection, bool reflectAgent
     Core.Init();
     ActiveCollection = collection;
     ActiveContext = 21;
-    LastTickedAction = LastTicked = ActiveID = 61;
+    LastTickedAction = LastTicked = ActiveID = (int)BLAutomation.ActionType.Unknown;
     LastTickedDecorator = 62;
     ActiveComponent = -1;
     
@@ -88,7 +88,7 @@ ActiveData = data;
 Reset0(sender);
 ActiveData = null;
 ActiveAgent = null;
-LastTickedAction = LastTicked = 61;
+LastTickedAction = LastTicked = (int)BLAutomation.ActionType.Unknown;
 LastTickedDecorator = 62;
 ActiveContext = 21;
 }
@@ -101,7 +101,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 	ActiveFloatParameter = floatParameter;
 	switch(id)
 	{
-	case 30:
+	case (int)BLAutomation.ActionType.CanResizeStorage:
 		// Init runs only on the first tick of a run, and a failed init skips the tick handler. A
 		// non-failing init result is replaced by the tick handler's result.
 		if(init)
@@ -114,7 +114,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickCanResizeStorageAction(sender);
 		else result = sender.ActiveAgent.Tick(sender);
 		break;
-	case 47:
+	case (int)BLAutomation.ActionType.ResizeStorage:
 		if(init)
 		{
 			if(AIFResizeStorage != null) result = AIFResizeStorage(sender);
@@ -131,7 +131,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		result = BehaveResult.Failure;
 		break;
 	}
-	ActiveID = 61;
+	ActiveID = (int)BLAutomation.ActionType.Unknown;
 	ActiveStringParameter = string.Empty;
 	ActiveFloatParameter = 0.0f;
 	return result;
@@ -144,18 +144,18 @@ ActiveFloatParameter = floatParameter;
 // An unknown id falls through silently here.
 switch(id)
 {
-case 30:
+case (int)BLAutomation.ActionType.CanResizeStorage:
 	if(ARFCanResizeStorage != null) ARFCanResizeStorage(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetCanResizeStorageAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
-case 47:
+case (int)BLAutomation.ActionType.ResizeStorage:
 	if(ARFResizeStorage != null) ARFResizeStorage(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetResizeStorageAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
 }
-ActiveID = 61;
+ActiveID = (int)BLAutomation.ActionType.Unknown;
 ActiveStringParameter = string.Empty;
 ActiveFloatParameter = 0.0f;
 }
@@ -163,10 +163,10 @@ public override bool SetInitForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 30:
+case (int)BLAutomation.ActionType.CanResizeStorage:
 AIFCanResizeStorage = forward;
 break;
-case 47:
+case (int)BLAutomation.ActionType.ResizeStorage:
 AIFResizeStorage = forward;
 break;
 // Returns false and stores nothing when the id belongs to no action in this tree.
@@ -179,10 +179,10 @@ public override bool SetTickForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 30:
+case (int)BLAutomation.ActionType.CanResizeStorage:
 ATFCanResizeStorage = forward;
 break;
-case 47:
+case (int)BLAutomation.ActionType.ResizeStorage:
 ATFResizeStorage = forward;
 break;
 default:
@@ -194,10 +194,10 @@ public override bool SetResetForward(int id, ResetForward forward)
 {
 switch(id)
 {
-case 30:
+case (int)BLAutomation.ActionType.CanResizeStorage:
 ARFCanResizeStorage = forward;
 break;
-case 47:
+case (int)BLAutomation.ActionType.ResizeStorage:
 ARFResizeStorage = forward;
 break;
 default:
@@ -209,8 +209,8 @@ public override void ReflectForwards(object target)
 {
 if(target != null)
 {
-ReflectForwards(target, 30, "CanResizeStorageAction");
-ReflectForwards(target, 47, "ResizeStorageAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.CanResizeStorage, "CanResizeStorageAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.ResizeStorage, "ResizeStorageAction");
 }
 }
 
@@ -264,7 +264,7 @@ private BehaveResult Tick1(Tree sender)
 {
 rst1 = true; SetActiveComponent(1);
 
-BehaveResult __result = sender.TickAgent(30, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = 30; sender.LastTicked = 30; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.CanResizeStorage, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.CanResizeStorage; sender.LastTicked = (int)BLAutomation.ActionType.CanResizeStorage; ;
 // Init is cleared while the action is Running, so the init handler is not repeated on later ticks
 // of the same run.
 init1 = (__result != BehaveResult.Running);
@@ -282,7 +282,7 @@ private void Reset1(Tree sender)
 // ResetAgent reaches the action only if it was ticked since the last reset.
 if(!rst1) return;
 init1 = true;
-sender.ResetAgent(30, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.CanResizeStorage, sender, string.Empty, 0.0f);
 rst1 = false;
 }
 private bool rst2 = false;
@@ -290,7 +290,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent(47, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = 47; sender.LastTicked = 47; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.ResizeStorage, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.ResizeStorage; sender.LastTicked = (int)BLAutomation.ActionType.ResizeStorage; ;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -305,7 +305,7 @@ private void Reset2(Tree sender)
 {
 if(!rst2) return;
 init2 = true;
-sender.ResetAgent(47, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.ResizeStorage, sender, string.Empty, 0.0f);
 rst2 = false;
 }
 #endregion

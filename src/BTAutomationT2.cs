@@ -28,7 +28,7 @@ internal BTAutomationT2(IAgent agent, ICollection collection, bool reflectAgent)
     Core.Init();
     ActiveCollection = collection;
     ActiveContext = 21;
-    LastTickedAction = LastTicked = ActiveID = 61;
+    LastTickedAction = LastTicked = ActiveID = (int)BLAutomation.ActionType.Unknown;
     LastTickedDecorator = 62;
     ActiveComponent = -1;
     
@@ -89,7 +89,7 @@ ActiveData = data;
 Reset0(sender);
 ActiveData = null;
 ActiveAgent = null;
-LastTickedAction = LastTicked = 61;
+LastTickedAction = LastTicked = (int)BLAutomation.ActionType.Unknown;
 LastTickedDecorator = 62;
 ActiveContext = 21;
 }
@@ -102,7 +102,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 	ActiveFloatParameter = floatParameter;
 	switch(id)
 	{
-	case 44:
+	case (int)BLAutomation.ActionType.Plant:
 		if(init)
 		{
 			if(AIFPlant != null) result = AIFPlant(sender);
@@ -113,7 +113,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickPlantAction(sender);
 		else result = sender.ActiveAgent.Tick(sender);
 		break;
-	case 56:
+	case (int)BLAutomation.ActionType.SelectVTStartContract:
 		if(init)
 		{
 			if(AIFSelectVTStartContract != null) result = AIFSelectVTStartContract(sender);
@@ -124,7 +124,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickSelectVTStartContractAction(sender);
 		else result = sender.ActiveAgent.Tick(sender);
 		break;
-	case 60:
+	case (int)BLAutomation.ActionType.TestStartContract:
 		if(init)
 		{
 			if(AIFTestStartContract != null) result = AIFTestStartContract(sender);
@@ -140,7 +140,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		result = BehaveResult.Failure;
 		break;
 	}
-	ActiveID = 61;
+	ActiveID = (int)BLAutomation.ActionType.Unknown;
 	ActiveStringParameter = string.Empty;
 	ActiveFloatParameter = 0.0f;
 	return result;
@@ -152,23 +152,23 @@ ActiveStringParameter = stringParameter;
 ActiveFloatParameter = floatParameter;
 switch(id)
 {
-case 44:
+case (int)BLAutomation.ActionType.Plant:
 	if(ARFPlant != null) ARFPlant(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetPlantAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
-case 56:
+case (int)BLAutomation.ActionType.SelectVTStartContract:
 	if(ARFSelectVTStartContract != null) ARFSelectVTStartContract(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetSelectVTStartContractAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
-case 60:
+case (int)BLAutomation.ActionType.TestStartContract:
 	if(ARFTestStartContract != null) ARFTestStartContract(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetTestStartContractAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
 }
-ActiveID = 61;
+ActiveID = (int)BLAutomation.ActionType.Unknown;
 ActiveStringParameter = string.Empty;
 ActiveFloatParameter = 0.0f;
 }
@@ -176,13 +176,13 @@ public override bool SetInitForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 44:
+case (int)BLAutomation.ActionType.Plant:
 AIFPlant = forward;
 break;
-case 56:
+case (int)BLAutomation.ActionType.SelectVTStartContract:
 AIFSelectVTStartContract = forward;
 break;
-case 60:
+case (int)BLAutomation.ActionType.TestStartContract:
 AIFTestStartContract = forward;
 break;
 default:
@@ -194,13 +194,13 @@ public override bool SetTickForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 44:
+case (int)BLAutomation.ActionType.Plant:
 ATFPlant = forward;
 break;
-case 56:
+case (int)BLAutomation.ActionType.SelectVTStartContract:
 ATFSelectVTStartContract = forward;
 break;
-case 60:
+case (int)BLAutomation.ActionType.TestStartContract:
 ATFTestStartContract = forward;
 break;
 default:
@@ -212,13 +212,13 @@ public override bool SetResetForward(int id, ResetForward forward)
 {
 switch(id)
 {
-case 44:
+case (int)BLAutomation.ActionType.Plant:
 ARFPlant = forward;
 break;
-case 56:
+case (int)BLAutomation.ActionType.SelectVTStartContract:
 ARFSelectVTStartContract = forward;
 break;
-case 60:
+case (int)BLAutomation.ActionType.TestStartContract:
 ARFTestStartContract = forward;
 break;
 default:
@@ -230,9 +230,9 @@ public override void ReflectForwards(object target)
 {
 if(target != null)
 {
-ReflectForwards(target, 44, "PlantAction");
-ReflectForwards(target, 56, "SelectVTStartContractAction");
-ReflectForwards(target, 60, "TestStartContractAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.Plant, "PlantAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.SelectVTStartContract, "SelectVTStartContractAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.TestStartContract, "TestStartContractAction");
 }
 }
 
@@ -302,7 +302,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent(44, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = 44; sender.LastTicked = 44; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.Plant, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.Plant; sender.LastTicked = (int)BLAutomation.ActionType.Plant; ;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -317,7 +317,7 @@ private void Reset2(Tree sender)
 {
 if(!rst2) return;
 init2 = true;
-sender.ResetAgent(44, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.Plant, sender, string.Empty, 0.0f);
 rst2 = false;
 }
 #endregion

@@ -28,7 +28,7 @@ internal BTAutomationT3(IAgent agent, ICollection collection, bool reflectAgent)
     Core.Init();
     ActiveCollection = collection;
     ActiveContext = 21;
-    LastTickedAction = LastTicked = ActiveID = 61;
+    LastTickedAction = LastTicked = ActiveID = (int)BLAutomation.ActionType.Unknown;
     LastTickedDecorator = 62;
     ActiveComponent = -1;
     
@@ -86,7 +86,7 @@ ActiveData = data;
 Reset0(sender);
 ActiveData = null;
 ActiveAgent = null;
-LastTickedAction = LastTicked = 61;
+LastTickedAction = LastTicked = (int)BLAutomation.ActionType.Unknown;
 LastTickedDecorator = 62;
 ActiveContext = 21;
 }
@@ -99,7 +99,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 	ActiveFloatParameter = floatParameter;
 	switch(id)
 	{
-	case 31:
+	case (int)BLAutomation.ActionType.CanStoreItem:
 		if(init)
 		{
 			if(AIFCanStoreItem != null) result = AIFCanStoreItem(sender);
@@ -110,7 +110,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickCanStoreItemAction(sender);
 		else result = sender.ActiveAgent.Tick(sender);
 		break;
-	case 52:
+	case (int)BLAutomation.ActionType.SelectRandomCollectContract:
 		if(init)
 		{
 			if(AIFSelectRandomCollectContract != null) result = AIFSelectRandomCollectContract(sender);
@@ -121,7 +121,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickSelectRandomCollectContractAction(sender);
 		else result = sender.ActiveAgent.Tick(sender);
 		break;
-	case 55:
+	case (int)BLAutomation.ActionType.SelectVTCollectContract:
 		if(init)
 		{
 			if(AIFSelectVTCollectContract != null) result = AIFSelectVTCollectContract(sender);
@@ -137,7 +137,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		result = BehaveResult.Failure;
 		break;
 	}
-	ActiveID = 61;
+	ActiveID = (int)BLAutomation.ActionType.Unknown;
 	ActiveStringParameter = string.Empty;
 	ActiveFloatParameter = 0.0f;
 	return result;
@@ -149,23 +149,23 @@ ActiveStringParameter = stringParameter;
 ActiveFloatParameter = floatParameter;
 switch(id)
 {
-case 31:
+case (int)BLAutomation.ActionType.CanStoreItem:
 	if(ARFCanStoreItem != null) ARFCanStoreItem(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetCanStoreItemAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
-case 52:
+case (int)BLAutomation.ActionType.SelectRandomCollectContract:
 	if(ARFSelectRandomCollectContract != null) ARFSelectRandomCollectContract(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetSelectRandomCollectContractAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
-case 55:
+case (int)BLAutomation.ActionType.SelectVTCollectContract:
 	if(ARFSelectVTCollectContract != null) ARFSelectVTCollectContract(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetSelectVTCollectContractAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
 }
-ActiveID = 61;
+ActiveID = (int)BLAutomation.ActionType.Unknown;
 ActiveStringParameter = string.Empty;
 ActiveFloatParameter = 0.0f;
 }
@@ -173,13 +173,13 @@ public override bool SetInitForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 31:
+case (int)BLAutomation.ActionType.CanStoreItem:
 AIFCanStoreItem = forward;
 break;
-case 52:
+case (int)BLAutomation.ActionType.SelectRandomCollectContract:
 AIFSelectRandomCollectContract = forward;
 break;
-case 55:
+case (int)BLAutomation.ActionType.SelectVTCollectContract:
 AIFSelectVTCollectContract = forward;
 break;
 default:
@@ -191,13 +191,13 @@ public override bool SetTickForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 31:
+case (int)BLAutomation.ActionType.CanStoreItem:
 ATFCanStoreItem = forward;
 break;
-case 52:
+case (int)BLAutomation.ActionType.SelectRandomCollectContract:
 ATFSelectRandomCollectContract = forward;
 break;
-case 55:
+case (int)BLAutomation.ActionType.SelectVTCollectContract:
 ATFSelectVTCollectContract = forward;
 break;
 default:
@@ -209,13 +209,13 @@ public override bool SetResetForward(int id, ResetForward forward)
 {
 switch(id)
 {
-case 31:
+case (int)BLAutomation.ActionType.CanStoreItem:
 ARFCanStoreItem = forward;
 break;
-case 52:
+case (int)BLAutomation.ActionType.SelectRandomCollectContract:
 ARFSelectRandomCollectContract = forward;
 break;
-case 55:
+case (int)BLAutomation.ActionType.SelectVTCollectContract:
 ARFSelectVTCollectContract = forward;
 break;
 default:
@@ -227,9 +227,9 @@ public override void ReflectForwards(object target)
 {
 if(target != null)
 {
-ReflectForwards(target, 31, "CanStoreItemAction");
-ReflectForwards(target, 52, "SelectRandomCollectContractAction");
-ReflectForwards(target, 55, "SelectVTCollectContractAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.CanStoreItem, "CanStoreItemAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.SelectRandomCollectContract, "SelectRandomCollectContractAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.SelectVTCollectContract, "SelectVTCollectContractAction");
 }
 }
 
@@ -319,7 +319,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent(55, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = 55; sender.LastTicked = 55; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.SelectVTCollectContract, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.SelectVTCollectContract; sender.LastTicked = (int)BLAutomation.ActionType.SelectVTCollectContract; ;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -334,7 +334,7 @@ private void Reset2(Tree sender)
 {
 if(!rst2) return;
 init2 = true;
-sender.ResetAgent(55, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.SelectVTCollectContract, sender, string.Empty, 0.0f);
 rst2 = false;
 }
 private bool rst3 = false;
@@ -342,7 +342,7 @@ private BehaveResult Tick3(Tree sender)
 {
 rst3 = true; SetActiveComponent(3);
 
-BehaveResult __result = sender.TickAgent(52, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = 52; sender.LastTicked = 52; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.SelectRandomCollectContract, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.SelectRandomCollectContract; sender.LastTicked = (int)BLAutomation.ActionType.SelectRandomCollectContract; ;
 init3 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -357,7 +357,7 @@ private void Reset3(Tree sender)
 {
 if(!rst3) return;
 init3 = true;
-sender.ResetAgent(52, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.SelectRandomCollectContract, sender, string.Empty, 0.0f);
 rst3 = false;
 }
 private bool rst4 = false;
@@ -365,7 +365,7 @@ private BehaveResult Tick4(Tree sender)
 {
 rst4 = true; SetActiveComponent(4);
 
-BehaveResult __result = sender.TickAgent(31, init4, sender, string.Empty, 0.0f); sender.LastTickedAction = 31; sender.LastTicked = 31; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.CanStoreItem, init4, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.CanStoreItem; sender.LastTicked = (int)BLAutomation.ActionType.CanStoreItem; ;
 init4 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -380,7 +380,7 @@ private void Reset4(Tree sender)
 {
 if(!rst4) return;
 init4 = true;
-sender.ResetAgent(31, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.CanStoreItem, sender, string.Empty, 0.0f);
 rst4 = false;
 }
 #endregion

@@ -24,7 +24,7 @@ internal BTAutomationT4(IAgent agent, ICollection collection, bool reflectAgent)
     Core.Init();
     ActiveCollection = collection;
     ActiveContext = 21;
-    LastTickedAction = LastTicked = ActiveID = 61;
+    LastTickedAction = LastTicked = ActiveID = (int)BLAutomation.ActionType.Unknown;
     LastTickedDecorator = 62;
     ActiveComponent = -1;
     
@@ -81,7 +81,7 @@ ActiveData = data;
 Reset0(sender);
 ActiveData = null;
 ActiveAgent = null;
-LastTickedAction = LastTicked = 61;
+LastTickedAction = LastTicked = (int)BLAutomation.ActionType.Unknown;
 LastTickedDecorator = 62;
 ActiveContext = 21;
 }
@@ -94,7 +94,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 	ActiveFloatParameter = floatParameter;
 	switch(id)
 	{
-	case 56:
+	case (int)BLAutomation.ActionType.SelectVTStartContract:
 		if(init)
 		{
 			if(AIFSelectVTStartContract != null) result = AIFSelectVTStartContract(sender);
@@ -105,7 +105,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickSelectVTStartContractAction(sender);
 		else result = sender.ActiveAgent.Tick(sender);
 		break;
-	case 60:
+	case (int)BLAutomation.ActionType.TestStartContract:
 		if(init)
 		{
 			if(AIFTestStartContract != null) result = AIFTestStartContract(sender);
@@ -121,7 +121,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		result = BehaveResult.Failure;
 		break;
 	}
-	ActiveID = 61;
+	ActiveID = (int)BLAutomation.ActionType.Unknown;
 	ActiveStringParameter = string.Empty;
 	ActiveFloatParameter = 0.0f;
 	return result;
@@ -133,18 +133,18 @@ ActiveStringParameter = stringParameter;
 ActiveFloatParameter = floatParameter;
 switch(id)
 {
-case 56:
+case (int)BLAutomation.ActionType.SelectVTStartContract:
 	if(ARFSelectVTStartContract != null) ARFSelectVTStartContract(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetSelectVTStartContractAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
-case 60:
+case (int)BLAutomation.ActionType.TestStartContract:
 	if(ARFTestStartContract != null) ARFTestStartContract(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetTestStartContractAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
 }
-ActiveID = 61;
+ActiveID = (int)BLAutomation.ActionType.Unknown;
 ActiveStringParameter = string.Empty;
 ActiveFloatParameter = 0.0f;
 }
@@ -152,10 +152,10 @@ public override bool SetInitForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 56:
+case (int)BLAutomation.ActionType.SelectVTStartContract:
 AIFSelectVTStartContract = forward;
 break;
-case 60:
+case (int)BLAutomation.ActionType.TestStartContract:
 AIFTestStartContract = forward;
 break;
 default:
@@ -167,10 +167,10 @@ public override bool SetTickForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 56:
+case (int)BLAutomation.ActionType.SelectVTStartContract:
 ATFSelectVTStartContract = forward;
 break;
-case 60:
+case (int)BLAutomation.ActionType.TestStartContract:
 ATFTestStartContract = forward;
 break;
 default:
@@ -182,10 +182,10 @@ public override bool SetResetForward(int id, ResetForward forward)
 {
 switch(id)
 {
-case 56:
+case (int)BLAutomation.ActionType.SelectVTStartContract:
 ARFSelectVTStartContract = forward;
 break;
-case 60:
+case (int)BLAutomation.ActionType.TestStartContract:
 ARFTestStartContract = forward;
 break;
 default:
@@ -197,8 +197,8 @@ public override void ReflectForwards(object target)
 {
 if(target != null)
 {
-ReflectForwards(target, 56, "SelectVTStartContractAction");
-ReflectForwards(target, 60, "TestStartContractAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.SelectVTStartContract, "SelectVTStartContractAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.TestStartContract, "TestStartContractAction");
 }
 }
 
@@ -248,7 +248,7 @@ private BehaveResult Tick1(Tree sender)
 {
 rst1 = true; SetActiveComponent(1);
 
-BehaveResult __result = sender.TickAgent(56, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = 56; sender.LastTicked = 56; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.SelectVTStartContract, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.SelectVTStartContract; sender.LastTicked = (int)BLAutomation.ActionType.SelectVTStartContract; ;
 init1 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -263,7 +263,7 @@ private void Reset1(Tree sender)
 {
 if(!rst1) return;
 init1 = true;
-sender.ResetAgent(56, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.SelectVTStartContract, sender, string.Empty, 0.0f);
 rst1 = false;
 }
 private bool rst2 = false;
@@ -271,7 +271,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent(60, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = 60; sender.LastTicked = 60; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.TestStartContract, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.TestStartContract; sender.LastTicked = (int)BLAutomation.ActionType.TestStartContract; ;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -286,7 +286,7 @@ private void Reset2(Tree sender)
 {
 if(!rst2) return;
 init2 = true;
-sender.ResetAgent(60, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.TestStartContract, sender, string.Empty, 0.0f);
 rst2 = false;
 }
 #endregion

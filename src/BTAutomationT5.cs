@@ -13,7 +13,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 		Behave.Runtime.Core.Init();
 		ActiveCollection = collection;
 		ActiveContext = 21;
-		LastTickedAction = LastTicked = ActiveID = 61;
+		LastTickedAction = LastTicked = ActiveID = (int)BLAutomation.ActionType.Unknown;
 		LastTickedDecorator = 62;
 		ActiveComponent = -1;
 		TickInit = TickActive = false;
@@ -148,7 +148,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 		ActiveAgent = null;
 		
 		// Restores the same resting values the constructor sets.
-		LastTickedAction = LastTicked = 61;
+		LastTickedAction = LastTicked = (int)BLAutomation.ActionType.Unknown;
 		LastTickedDecorator = 62;
 		ActiveContext = 21;
 	}
@@ -162,7 +162,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 		ActiveFloatParameter = floatParameter;
 		switch(id)
 		{
-				case 23:
+				case (int)BLAutomation.ActionType.AnyFulfilledTrades:
 				{
 					// Init runs only on the first tick of a run. An Init that returns Failure
 					// skips Tick and becomes the result. With no init forward and an agent that is
@@ -199,7 +199,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 					}
 					break;
 				}
-				case 53:
+				case (int)BLAutomation.ActionType.SelectRandomTrade:
 				{
 					if(init)
 					{
@@ -230,7 +230,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 					}
 					break;
 				}
-				case 58:
+				case (int)BLAutomation.ActionType.ShouldRecalculateTrades:
 				{
 					if(init)
 					{
@@ -261,7 +261,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 					}
 					break;
 				}
-				case 34:
+				case (int)BLAutomation.ActionType.CreateActions:
 				{
 					if(init)
 					{
@@ -292,7 +292,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 					}
 					break;
 				}
-				case 35:
+				case (int)BLAutomation.ActionType.FihishFulfilledTrade:
 				{
 					if(init)
 					{
@@ -323,7 +323,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 					}
 					break;
 				}
-				case 36:
+				case (int)BLAutomation.ActionType.ForceTradeRecalculation:
 				{
 					if(init)
 					{
@@ -354,7 +354,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 					}
 					break;
 				}
-				case 38:
+				case (int)BLAutomation.ActionType.HasVTAction:
 				{
 					if(init)
 					{
@@ -395,7 +395,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 		}
 		// Once the action returns, ActiveID goes back to the resting value used by the constructor
 		// and Reset, and the parameters are cleared.
-		ActiveID = 61;
+		ActiveID = (int)BLAutomation.ActionType.Unknown;
 		ActiveStringParameter = string.Empty;
 		ActiveFloatParameter = 0.0f;
 		return returnValue;
@@ -408,7 +408,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 		ActiveFloatParameter = floatParameter;
 		switch(id)
 		{
-				case 23:
+				case (int)BLAutomation.ActionType.AnyFulfilledTrades:
 				{
 					if(ARFAnyFulfilledTrades != null)
 					{
@@ -424,7 +424,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 					}
 					break;
 				}
-				case 53:
+				case (int)BLAutomation.ActionType.SelectRandomTrade:
 				{
 					if(ARFSelectRandomTrade != null)
 					{
@@ -440,7 +440,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 					}
 					break;
 				}
-				case 58:
+				case (int)BLAutomation.ActionType.ShouldRecalculateTrades:
 				{
 					if(ARFShouldRecalculateTrades != null)
 					{
@@ -456,7 +456,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 					}
 					break;
 				}
-				case 34:
+				case (int)BLAutomation.ActionType.CreateActions:
 				{
 					if(ARFCreateActions != null)
 					{
@@ -472,7 +472,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 					}
 					break;
 				}
-				case 35:
+				case (int)BLAutomation.ActionType.FihishFulfilledTrade:
 				{
 					if(ARFFihishFulfilledTrade != null)
 					{
@@ -488,7 +488,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 					}
 					break;
 				}
-				case 36:
+				case (int)BLAutomation.ActionType.ForceTradeRecalculation:
 				{
 					if(ARFForceTradeRecalculation != null)
 					{
@@ -504,7 +504,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 					}
 					break;
 				}
-				case 38:
+				case (int)BLAutomation.ActionType.HasVTAction:
 				{
 					if(ARFHasVTAction != null)
 					{
@@ -521,7 +521,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 					break;
 				}
 		}
-		ActiveID = 61;
+		ActiveID = (int)BLAutomation.ActionType.Unknown;
 		ActiveStringParameter = string.Empty;
 		ActiveFloatParameter = 0.0f;
 	}
@@ -534,37 +534,37 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 	{
 		switch(id)
 		{
-				case 23:
+				case (int)BLAutomation.ActionType.AnyFulfilledTrades:
 				{
 					AIFAnyFulfilledTrades = forward;
 					break;
 				}
-				case 53:
+				case (int)BLAutomation.ActionType.SelectRandomTrade:
 				{
 					AIFSelectRandomTrade = forward;
 					break;
 				}
-				case 58:
+				case (int)BLAutomation.ActionType.ShouldRecalculateTrades:
 				{
 					AIFShouldRecalculateTrades = forward;
 					break;
 				}
-				case 34:
+				case (int)BLAutomation.ActionType.CreateActions:
 				{
 					AIFCreateActions = forward;
 					break;
 				}
-				case 35:
+				case (int)BLAutomation.ActionType.FihishFulfilledTrade:
 				{
 					AIFFihishFulfilledTrade = forward;
 					break;
 				}
-				case 36:
+				case (int)BLAutomation.ActionType.ForceTradeRecalculation:
 				{
 					AIFForceTradeRecalculation = forward;
 					break;
 				}
-				case 38:
+				case (int)BLAutomation.ActionType.HasVTAction:
 				{
 					AIFHasVTAction = forward;
 					break;
@@ -581,37 +581,37 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 	{
 		switch(id)
 		{
-				case 23:
+				case (int)BLAutomation.ActionType.AnyFulfilledTrades:
 				{
 					ATFAnyFulfilledTrades = forward;
 					break;
 				}
-				case 53:
+				case (int)BLAutomation.ActionType.SelectRandomTrade:
 				{
 					ATFSelectRandomTrade = forward;
 					break;
 				}
-				case 58:
+				case (int)BLAutomation.ActionType.ShouldRecalculateTrades:
 				{
 					ATFShouldRecalculateTrades = forward;
 					break;
 				}
-				case 34:
+				case (int)BLAutomation.ActionType.CreateActions:
 				{
 					ATFCreateActions = forward;
 					break;
 				}
-				case 35:
+				case (int)BLAutomation.ActionType.FihishFulfilledTrade:
 				{
 					ATFFihishFulfilledTrade = forward;
 					break;
 				}
-				case 36:
+				case (int)BLAutomation.ActionType.ForceTradeRecalculation:
 				{
 					ATFForceTradeRecalculation = forward;
 					break;
 				}
-				case 38:
+				case (int)BLAutomation.ActionType.HasVTAction:
 				{
 					ATFHasVTAction = forward;
 					break;
@@ -628,37 +628,37 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 	{
 		switch(id)
 		{
-				case 23:
+				case (int)BLAutomation.ActionType.AnyFulfilledTrades:
 				{
 					ARFAnyFulfilledTrades = forward;
 					break;
 				}
-				case 53:
+				case (int)BLAutomation.ActionType.SelectRandomTrade:
 				{
 					ARFSelectRandomTrade = forward;
 					break;
 				}
-				case 58:
+				case (int)BLAutomation.ActionType.ShouldRecalculateTrades:
 				{
 					ARFShouldRecalculateTrades = forward;
 					break;
 				}
-				case 34:
+				case (int)BLAutomation.ActionType.CreateActions:
 				{
 					ARFCreateActions = forward;
 					break;
 				}
-				case 35:
+				case (int)BLAutomation.ActionType.FihishFulfilledTrade:
 				{
 					ARFFihishFulfilledTrade = forward;
 					break;
 				}
-				case 36:
+				case (int)BLAutomation.ActionType.ForceTradeRecalculation:
 				{
 					ARFForceTradeRecalculation = forward;
 					break;
 				}
-				case 38:
+				case (int)BLAutomation.ActionType.HasVTAction:
 				{
 					ARFHasVTAction = forward;
 					break;
@@ -679,13 +679,13 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 	{
 		if(target != null)
 		{
-			base.ReflectForwards(target, 23, "AnyFulfilledTradesAction");
-			base.ReflectForwards(target, 34, "CreateActionsAction");
-			base.ReflectForwards(target, 35, "FihishFulfilledTradeAction");
-			base.ReflectForwards(target, 36, "ForceTradeRecalculationAction");
-			base.ReflectForwards(target, 38, "HasVTActionAction");
-			base.ReflectForwards(target, 53, "SelectRandomTradeAction");
-			base.ReflectForwards(target, 58, "ShouldRecalculateTradesAction");
+			base.ReflectForwards(target, (int)BLAutomation.ActionType.AnyFulfilledTrades, "AnyFulfilledTradesAction");
+			base.ReflectForwards(target, (int)BLAutomation.ActionType.CreateActions, "CreateActionsAction");
+			base.ReflectForwards(target, (int)BLAutomation.ActionType.FihishFulfilledTrade, "FihishFulfilledTradeAction");
+			base.ReflectForwards(target, (int)BLAutomation.ActionType.ForceTradeRecalculation, "ForceTradeRecalculationAction");
+			base.ReflectForwards(target, (int)BLAutomation.ActionType.HasVTAction, "HasVTActionAction");
+			base.ReflectForwards(target, (int)BLAutomation.ActionType.SelectRandomTrade, "SelectRandomTradeAction");
+			base.ReflectForwards(target, (int)BLAutomation.ActionType.ShouldRecalculateTrades, "ShouldRecalculateTradesAction");
 		}
 	}
 
@@ -694,8 +694,8 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 		 Behave.Runtime.BehaveResult returnValue;
 		rst0 = true;
 		SetActiveComponent(0);
-		returnValue = sender.TickAgent( 35, init0, sender, string.Empty, 0.0f);
-		sender.LastTickedAction = sender.LastTicked = 35;
+		returnValue = sender.TickAgent( (int)BLAutomation.ActionType.FihishFulfilledTrade, init0, sender, string.Empty, 0.0f);
+		sender.LastTickedAction = sender.LastTicked = (int)BLAutomation.ActionType.FihishFulfilledTrade;
 		// Stays false only while Running, so Init is not repeated mid-run; any finished result
 		// re-arms it.
 		init0 = (returnValue != Behave.Runtime.BehaveResult.Running);
@@ -727,7 +727,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 			return;
 		}
 		init0 = true;
-		sender.ResetAgent( 35, sender, string.Empty, 0.0f);
+		sender.ResetAgent( (int)BLAutomation.ActionType.FihishFulfilledTrade, sender, string.Empty, 0.0f);
 		rst0 = false;
 	}
 	 private Behave.Runtime.BehaveResult Tick1( Behave.Runtime.Tree sender)
@@ -735,8 +735,8 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 		 Behave.Runtime.BehaveResult returnValue;
 		rst1 = true;
 		SetActiveComponent(1);
-		returnValue = sender.TickAgent( 23, init1, sender, string.Empty, 0.0f);
-		sender.LastTickedAction = sender.LastTicked = 23;
+		returnValue = sender.TickAgent( (int)BLAutomation.ActionType.AnyFulfilledTrades, init1, sender, string.Empty, 0.0f);
+		sender.LastTickedAction = sender.LastTicked = (int)BLAutomation.ActionType.AnyFulfilledTrades;
 		init1 = (returnValue != Behave.Runtime.BehaveResult.Running);
 		switch(returnValue)
 		{
@@ -762,7 +762,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 			return;
 		}
 		init1 = true;
-		sender.ResetAgent( 23, sender, string.Empty, 0.0f);
+		sender.ResetAgent( (int)BLAutomation.ActionType.AnyFulfilledTrades, sender, string.Empty, 0.0f);
 		rst1 = false;
 	}
 	 /// <summary>
@@ -905,8 +905,8 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 		 Behave.Runtime.BehaveResult returnValue;
 		rst5 = true;
 		SetActiveComponent(5);
-		returnValue = sender.TickAgent( 23, init5, sender, string.Empty, 0.0f);
-		sender.LastTickedAction = sender.LastTicked = 23;
+		returnValue = sender.TickAgent( (int)BLAutomation.ActionType.AnyFulfilledTrades, init5, sender, string.Empty, 0.0f);
+		sender.LastTickedAction = sender.LastTicked = (int)BLAutomation.ActionType.AnyFulfilledTrades;
 		init5 = (returnValue != Behave.Runtime.BehaveResult.Running);
 		switch(returnValue)
 		{
@@ -932,7 +932,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 			return;
 		}
 		init5 = true;
-		sender.ResetAgent( 23, sender, string.Empty, 0.0f);
+		sender.ResetAgent( (int)BLAutomation.ActionType.AnyFulfilledTrades, sender, string.Empty, 0.0f);
 		rst5 = false;
 	}
 	 private Behave.Runtime.BehaveResult Tick6( Behave.Runtime.Tree sender)
@@ -970,8 +970,8 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 		 Behave.Runtime.BehaveResult returnValue;
 		rst7 = true;
 		SetActiveComponent(7);
-		returnValue = sender.TickAgent( 34, init7, sender, string.Empty, 0.0f);
-		sender.LastTickedAction = sender.LastTicked = 34;
+		returnValue = sender.TickAgent( (int)BLAutomation.ActionType.CreateActions, init7, sender, string.Empty, 0.0f);
+		sender.LastTickedAction = sender.LastTicked = (int)BLAutomation.ActionType.CreateActions;
 		init7 = (returnValue != Behave.Runtime.BehaveResult.Running);
 		switch(returnValue)
 		{
@@ -997,7 +997,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 			return;
 		}
 		init7 = true;
-		sender.ResetAgent( 34, sender, string.Empty, 0.0f);
+		sender.ResetAgent( (int)BLAutomation.ActionType.CreateActions, sender, string.Empty, 0.0f);
 		rst7 = false;
 	}
 	 private Behave.Runtime.BehaveResult Tick8( Behave.Runtime.Tree sender)
@@ -1005,8 +1005,8 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 		 Behave.Runtime.BehaveResult returnValue;
 		rst8 = true;
 		SetActiveComponent(8);
-		returnValue = sender.TickAgent( 58, init8, sender, string.Empty, 0.0f);
-		sender.LastTickedAction = sender.LastTicked = 58;
+		returnValue = sender.TickAgent( (int)BLAutomation.ActionType.ShouldRecalculateTrades, init8, sender, string.Empty, 0.0f);
+		sender.LastTickedAction = sender.LastTicked = (int)BLAutomation.ActionType.ShouldRecalculateTrades;
 		init8 = (returnValue != Behave.Runtime.BehaveResult.Running);
 		switch(returnValue)
 		{
@@ -1032,7 +1032,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 			return;
 		}
 		init8 = true;
-		sender.ResetAgent( 58, sender, string.Empty, 0.0f);
+		sender.ResetAgent( (int)BLAutomation.ActionType.ShouldRecalculateTrades, sender, string.Empty, 0.0f);
 		rst8 = false;
 	}
 	  private int idx9 = 0;
@@ -1227,8 +1227,8 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 		 Behave.Runtime.BehaveResult returnValue;
 		rst13 = true;
 		SetActiveComponent(13);
-		returnValue = sender.TickAgent( 38, init13, sender, string.Empty, 0.0f);
-		sender.LastTickedAction = sender.LastTicked = 38;
+		returnValue = sender.TickAgent( (int)BLAutomation.ActionType.HasVTAction, init13, sender, string.Empty, 0.0f);
+		sender.LastTickedAction = sender.LastTicked = (int)BLAutomation.ActionType.HasVTAction;
 		init13 = (returnValue != Behave.Runtime.BehaveResult.Running);
 		switch(returnValue)
 		{
@@ -1256,7 +1256,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 			return;
 		}
 		init13 = true;
-		sender.ResetAgent( 38, sender, string.Empty, 0.0f);
+		sender.ResetAgent( (int)BLAutomation.ActionType.HasVTAction, sender, string.Empty, 0.0f);
 		rst13 = false;
 	}
 	 private Behave.Runtime.BehaveResult Tick14( Behave.Runtime.Tree sender)
@@ -1264,8 +1264,8 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 		 Behave.Runtime.BehaveResult returnValue;
 		rst14 = true;
 		SetActiveComponent(14);
-		returnValue = sender.TickAgent( 36, init14, sender, string.Empty, 0.0f);
-		sender.LastTickedAction = sender.LastTicked = 36;
+		returnValue = sender.TickAgent( (int)BLAutomation.ActionType.ForceTradeRecalculation, init14, sender, string.Empty, 0.0f);
+		sender.LastTickedAction = sender.LastTicked = (int)BLAutomation.ActionType.ForceTradeRecalculation;
 		init14 = (returnValue != Behave.Runtime.BehaveResult.Running);
 		switch(returnValue)
 		{
@@ -1291,7 +1291,7 @@ public class BTAutomationT5 : Behave.Runtime.Tree
 			return;
 		}
 		init14 = true;
-		sender.ResetAgent( 36, sender, string.Empty, 0.0f);
+		sender.ResetAgent( (int)BLAutomation.ActionType.ForceTradeRecalculation, sender, string.Empty, 0.0f);
 		rst14 = false;
 	}
 }

@@ -127,7 +127,7 @@ public class BTAutomationT6 : Tree
     ActiveFloatParameter = floatParameter;
     switch (id) 
     {
-      case 25:
+      case (int)BLAutomation.ActionType.Build:
 		if(init) 
 		{
 			if (AIFBuild != null) res = AIFBuild(sender);
@@ -138,7 +138,7 @@ public class BTAutomationT6 : Tree
 		else if (sender.ActiveAgent is BAAutomation_BLAutomation) res = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickBuildAction(sender);
 		else res = sender.ActiveAgent.Tick(sender);
         break;
-      case 28:
+      case (int)BLAutomation.ActionType.CanBuild:
 		if(init) 
 		{
 			if (AIFCanBuild != null) res = AIFCanBuild(sender);
@@ -149,7 +149,7 @@ public class BTAutomationT6 : Tree
 		else if (sender.ActiveAgent is BAAutomation_BLAutomation) res = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickCanBuildAction(sender);
 		else res = sender.ActiveAgent.Tick(sender);
         break;
-      case 41:
+      case (int)BLAutomation.ActionType.NeedsToBuild:
 		if(init) 
 		{
 			if (AIFNeedsToBuild != null) res = AIFNeedsToBuild(sender);
@@ -160,7 +160,7 @@ public class BTAutomationT6 : Tree
 		else if (sender.ActiveAgent is BAAutomation_BLAutomation) res = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickNeedsToBuildAction(sender);
 		else res = sender.ActiveAgent.Tick(sender);
         break;
-      case 51:
+      case (int)BLAutomation.ActionType.SelectBuilding:
 		if(init) 
 		{
 			if (AIFSelectBuilding != null) res = AIFSelectBuilding(sender);
@@ -176,7 +176,7 @@ public class BTAutomationT6 : Tree
         res = BehaveResult.Failure;
         break;
     }
-    ActiveID = 61; ActiveStringParameter = string.Empty; ActiveFloatParameter = 0.0f;
+    ActiveID = (int)BLAutomation.ActionType.Unknown; ActiveStringParameter = string.Empty; ActiveFloatParameter = 0.0f;
     return res;
   }
   public override void ResetAgent(Int32 id, Tree sender, String stringParameter, Single floatParameter)
@@ -186,22 +186,22 @@ public class BTAutomationT6 : Tree
     ActiveFloatParameter = floatParameter;
     switch (id) 
 	{
-      case 25:
+      case (int)BLAutomation.ActionType.Build:
         if(ARFBuild != null) ARFBuild(sender);
         else if (sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetBuildAction(sender);
         else sender.ActiveAgent.Reset(sender);
         break;
-      case 28:
+      case (int)BLAutomation.ActionType.CanBuild:
         if(ARFCanBuild != null) ARFCanBuild(sender);
         else if (sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetCanBuildAction(sender);
         else sender.ActiveAgent.Reset(sender);
         break;
-      case 41:
+      case (int)BLAutomation.ActionType.NeedsToBuild:
         if(ARFNeedsToBuild != null) ARFNeedsToBuild(sender);
         else if (sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetNeedsToBuildAction(sender);
         else sender.ActiveAgent.Reset(sender);
         break;
-      case 51:
+      case (int)BLAutomation.ActionType.SelectBuilding:
         if(ARFSelectBuilding != null) ARFSelectBuilding(sender);
         else if (sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetSelectBuildingAction(sender);
         else sender.ActiveAgent.Reset(sender);
@@ -209,23 +209,23 @@ public class BTAutomationT6 : Tree
     default:
 	  break;
     }
-	ActiveID = 61; ActiveStringParameter = string.Empty; ActiveFloatParameter = 0.0f;
+	ActiveID = (int)BLAutomation.ActionType.Unknown; ActiveStringParameter = string.Empty; ActiveFloatParameter = 0.0f;
   }
 
   public override Boolean SetInitForward(Int32 id, TickForward forward)
   {
     switch (id) 
     {
-      case 25:
+      case (int)BLAutomation.ActionType.Build:
         AIFBuild = forward;
         break;
-      case 28:
+      case (int)BLAutomation.ActionType.CanBuild:
         AIFCanBuild = forward;
         break;
-      case 41:
+      case (int)BLAutomation.ActionType.NeedsToBuild:
         AIFNeedsToBuild = forward;
         break;
-      case 51:
+      case (int)BLAutomation.ActionType.SelectBuilding:
         AIFSelectBuilding = forward;
         break;
       default: return false;
@@ -237,16 +237,16 @@ public class BTAutomationT6 : Tree
   {
     switch (id) 
     {
-      case 25:
+      case (int)BLAutomation.ActionType.Build:
         ATFBuild = forward;
         break;
-      case 28:
+      case (int)BLAutomation.ActionType.CanBuild:
         ATFCanBuild = forward;
         break;
-      case 41:
+      case (int)BLAutomation.ActionType.NeedsToBuild:
         ATFNeedsToBuild = forward;
         break;
-      case 51:
+      case (int)BLAutomation.ActionType.SelectBuilding:
         ATFSelectBuilding = forward;
         break;
       default: return false;
@@ -257,16 +257,16 @@ public class BTAutomationT6 : Tree
   public override Boolean SetResetForward(Int32 id, ResetForward forward)
   {
     switch (id) {
-      case 25:
+      case (int)BLAutomation.ActionType.Build:
         ARFBuild = forward;
         break;
-      case 28:
+      case (int)BLAutomation.ActionType.CanBuild:
         ARFCanBuild = forward;
         break;
-      case 41:
+      case (int)BLAutomation.ActionType.NeedsToBuild:
         ARFNeedsToBuild = forward;
         break;
-      case 51:
+      case (int)BLAutomation.ActionType.SelectBuilding:
         ARFSelectBuilding = forward;
         break;
       default:
@@ -278,18 +278,18 @@ public class BTAutomationT6 : Tree
   public override void ReflectForwards(Object target)
   {
     if (target == null) return;
-    ReflectForwards(target, 25, "BuildAction");
-    ReflectForwards(target, 28, "CanBuildAction");
-    ReflectForwards(target, 41, "NeedsToBuildAction");
-    ReflectForwards(target, 51, "SelectBuildingAction");
+    ReflectForwards(target, (int)BLAutomation.ActionType.Build, "BuildAction");
+    ReflectForwards(target, (int)BLAutomation.ActionType.CanBuild, "CanBuildAction");
+    ReflectForwards(target, (int)BLAutomation.ActionType.NeedsToBuild, "NeedsToBuildAction");
+    ReflectForwards(target, (int)BLAutomation.ActionType.SelectBuilding, "SelectBuildingAction");
   }
 
   private BehaveResult Tick0(Tree sender)
   {
     rst0 = true;
     SetActiveComponent(0);
-    BehaveResult res = sender.TickAgent(41, init0, sender, String.Empty, 0.0f);
-    sender.LastTicked = sender.LastTickedAction = 41;
+    BehaveResult res = sender.TickAgent((int)BLAutomation.ActionType.NeedsToBuild, init0, sender, String.Empty, 0.0f);
+    sender.LastTicked = sender.LastTickedAction = (int)BLAutomation.ActionType.NeedsToBuild;
     init0 = (res != BehaveResult.Running);
     switch (res)
     {
@@ -303,7 +303,7 @@ public class BTAutomationT6 : Tree
   {
     if (!rst0) return;
     init0 = true;
-    sender.ResetAgent(41, sender, String.Empty, 0.0f);
+    sender.ResetAgent((int)BLAutomation.ActionType.NeedsToBuild, sender, String.Empty, 0.0f);
     rst0 = false;
   }
 
@@ -311,8 +311,8 @@ public class BTAutomationT6 : Tree
   {
     rst1 = true;
     SetActiveComponent(1);
-    BehaveResult res = sender.TickAgent(25, init1, sender, String.Empty, 0.0f);
-    sender.LastTicked = sender.LastTickedAction = 25;
+    BehaveResult res = sender.TickAgent((int)BLAutomation.ActionType.Build, init1, sender, String.Empty, 0.0f);
+    sender.LastTicked = sender.LastTickedAction = (int)BLAutomation.ActionType.Build;
     init1 = (res != BehaveResult.Running);
     switch (res)
     {
@@ -326,7 +326,7 @@ public class BTAutomationT6 : Tree
   {
     if (!rst1) return;
     init1 = true;
-    sender.ResetAgent(25, sender, String.Empty, 0.0f);
+    sender.ResetAgent((int)BLAutomation.ActionType.Build, sender, String.Empty, 0.0f);
     rst1 = false;
   }
 
@@ -384,8 +384,8 @@ public class BTAutomationT6 : Tree
   {
     rst4 = true;
     SetActiveComponent(4);
-    BehaveResult res = sender.TickAgent(51, init4, sender, String.Empty, 0.0f);
-    sender.LastTicked = sender.LastTickedAction = 51;
+    BehaveResult res = sender.TickAgent((int)BLAutomation.ActionType.SelectBuilding, init4, sender, String.Empty, 0.0f);
+    sender.LastTicked = sender.LastTickedAction = (int)BLAutomation.ActionType.SelectBuilding;
     init4 = (res != BehaveResult.Running);
     switch (res)
     {
@@ -399,7 +399,7 @@ public class BTAutomationT6 : Tree
   {
     if (!rst4) return;
     init4 = true;
-    sender.ResetAgent(51, sender, String.Empty, 0.0f);
+    sender.ResetAgent((int)BLAutomation.ActionType.SelectBuilding, sender, String.Empty, 0.0f);
     rst4 = false;
   }
 
@@ -407,8 +407,8 @@ public class BTAutomationT6 : Tree
   {
     rst5 = true;
     SetActiveComponent(5);
-    BehaveResult res = sender.TickAgent(28, init5, sender, String.Empty, 0.0f);
-    sender.LastTicked = sender.LastTickedAction = 28;
+    BehaveResult res = sender.TickAgent((int)BLAutomation.ActionType.CanBuild, init5, sender, String.Empty, 0.0f);
+    sender.LastTicked = sender.LastTickedAction = (int)BLAutomation.ActionType.CanBuild;
     init5 = (res != BehaveResult.Running);
     switch (res)
     {
@@ -422,7 +422,7 @@ public class BTAutomationT6 : Tree
   {
     if (!rst5) return;
     init5 = true;
-    sender.ResetAgent(28, sender, String.Empty, 0.0f);
+    sender.ResetAgent((int)BLAutomation.ActionType.CanBuild, sender, String.Empty, 0.0f);
     rst5 = false;
   }
 

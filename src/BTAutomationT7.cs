@@ -27,7 +27,7 @@ internal BTAutomationT7(IAgent agent, ICollection collection, bool reflectAgent)
     Core.Init();
     ActiveCollection = collection;
     ActiveContext = 21;
-    LastTickedAction = LastTicked = ActiveID = 61;
+    LastTickedAction = LastTicked = ActiveID = (int)BLAutomation.ActionType.Unknown;
     LastTickedDecorator = 62;
     ActiveComponent = -1;
     
@@ -85,7 +85,7 @@ ActiveData = data;
 Reset0(sender);
 ActiveData = null;
 ActiveAgent = null;
-LastTickedAction = LastTicked = 61;
+LastTickedAction = LastTicked = (int)BLAutomation.ActionType.Unknown;
 LastTickedDecorator = 62;
 ActiveContext = 21;
 }
@@ -98,7 +98,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 	ActiveFloatParameter = floatParameter;
 	switch(id)
 	{
-	case 42:
+	case (int)BLAutomation.ActionType.NeedToOpen:
 		if(init)
 		{
 			if(AIFNeedToOpen != null) result = AIFNeedToOpen(sender);
@@ -109,7 +109,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickNeedToOpenAction(sender);
 		else result = sender.ActiveAgent.Tick(sender);
 		break;
-	case 43:
+	case (int)BLAutomation.ActionType.Open:
 		if(init)
 		{
 			if(AIFOpen != null) result = AIFOpen(sender);
@@ -120,7 +120,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickOpenAction(sender);
 		else result = sender.ActiveAgent.Tick(sender);
 		break;
-	case 54:
+	case (int)BLAutomation.ActionType.SelectToOpen:
 		if(init)
 		{
 			if(AIFSelectToOpen != null) result = AIFSelectToOpen(sender);
@@ -136,7 +136,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		result = BehaveResult.Failure;
 		break;
 	}
-	ActiveID = 61;
+	ActiveID = (int)BLAutomation.ActionType.Unknown;
 	ActiveStringParameter = string.Empty;
 	ActiveFloatParameter = 0.0f;
 	return result;
@@ -148,23 +148,23 @@ ActiveStringParameter = stringParameter;
 ActiveFloatParameter = floatParameter;
 switch(id)
 {
-case 42:
+case (int)BLAutomation.ActionType.NeedToOpen:
 	if(ARFNeedToOpen != null) ARFNeedToOpen(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetNeedToOpenAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
-case 43:
+case (int)BLAutomation.ActionType.Open:
 	if(ARFOpen != null) ARFOpen(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetOpenAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
-case 54:
+case (int)BLAutomation.ActionType.SelectToOpen:
 	if(ARFSelectToOpen != null) ARFSelectToOpen(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetSelectToOpenAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
 }
-ActiveID = 61;
+ActiveID = (int)BLAutomation.ActionType.Unknown;
 ActiveStringParameter = string.Empty;
 ActiveFloatParameter = 0.0f;
 }
@@ -172,13 +172,13 @@ public override bool SetInitForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 42:
+case (int)BLAutomation.ActionType.NeedToOpen:
 AIFNeedToOpen = forward;
 break;
-case 43:
+case (int)BLAutomation.ActionType.Open:
 AIFOpen = forward;
 break;
-case 54:
+case (int)BLAutomation.ActionType.SelectToOpen:
 AIFSelectToOpen = forward;
 break;
 default:
@@ -190,13 +190,13 @@ public override bool SetTickForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 42:
+case (int)BLAutomation.ActionType.NeedToOpen:
 ATFNeedToOpen = forward;
 break;
-case 43:
+case (int)BLAutomation.ActionType.Open:
 ATFOpen = forward;
 break;
-case 54:
+case (int)BLAutomation.ActionType.SelectToOpen:
 ATFSelectToOpen = forward;
 break;
 default:
@@ -208,13 +208,13 @@ public override bool SetResetForward(int id, ResetForward forward)
 {
 switch(id)
 {
-case 42:
+case (int)BLAutomation.ActionType.NeedToOpen:
 ARFNeedToOpen = forward;
 break;
-case 43:
+case (int)BLAutomation.ActionType.Open:
 ARFOpen = forward;
 break;
-case 54:
+case (int)BLAutomation.ActionType.SelectToOpen:
 ARFSelectToOpen = forward;
 break;
 default:
@@ -226,9 +226,9 @@ public override void ReflectForwards(object target)
 {
 if(target != null)
 {
-ReflectForwards(target, 42, "NeedToOpenAction");
-ReflectForwards(target, 43, "OpenAction");
-ReflectForwards(target, 54, "SelectToOpenAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.NeedToOpen, "NeedToOpenAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.Open, "OpenAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.SelectToOpen, "SelectToOpenAction");
 }
 }
 
@@ -282,7 +282,7 @@ private BehaveResult Tick1(Tree sender)
 {
 rst1 = true; SetActiveComponent(1);
 
-BehaveResult __result = sender.TickAgent(42, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = 42; sender.LastTicked = 42; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.NeedToOpen, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.NeedToOpen; sender.LastTicked = (int)BLAutomation.ActionType.NeedToOpen; ;
 init1 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -297,7 +297,7 @@ private void Reset1(Tree sender)
 {
 if(!rst1) return;
 init1 = true;
-sender.ResetAgent(42, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.NeedToOpen, sender, string.Empty, 0.0f);
 rst1 = false;
 }
 private bool rst2 = false;
@@ -305,7 +305,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent(54, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = 54; sender.LastTicked = 54; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.SelectToOpen, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.SelectToOpen; sender.LastTicked = (int)BLAutomation.ActionType.SelectToOpen; ;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -320,7 +320,7 @@ private void Reset2(Tree sender)
 {
 if(!rst2) return;
 init2 = true;
-sender.ResetAgent(54, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.SelectToOpen, sender, string.Empty, 0.0f);
 rst2 = false;
 }
 private bool rst3 = false;
@@ -328,7 +328,7 @@ private BehaveResult Tick3(Tree sender)
 {
 rst3 = true; SetActiveComponent(3);
 
-BehaveResult __result = sender.TickAgent(43, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = 43; sender.LastTicked = 43; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.Open, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.Open; sender.LastTicked = (int)BLAutomation.ActionType.Open; ;
 init3 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -343,7 +343,7 @@ private void Reset3(Tree sender)
 {
 if(!rst3) return;
 init3 = true;
-sender.ResetAgent(43, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.Open, sender, string.Empty, 0.0f);
 rst3 = false;
 }
 #endregion

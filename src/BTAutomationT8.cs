@@ -27,7 +27,7 @@ internal BTAutomationT8(IAgent agent, ICollection collection, bool reflectAgent)
     Core.Init();
     ActiveCollection = collection;
     ActiveContext = 21;
-    LastTickedAction = LastTicked = ActiveID = 61;
+    LastTickedAction = LastTicked = ActiveID = (int)BLAutomation.ActionType.Unknown;
     LastTickedDecorator = 62;
     ActiveComponent = -1;
     
@@ -85,7 +85,7 @@ ActiveData = data;
 Reset0(sender);
 ActiveData = null;
 ActiveAgent = null;
-LastTickedAction = LastTicked = 61;
+LastTickedAction = LastTicked = (int)BLAutomation.ActionType.Unknown;
 LastTickedDecorator = 62;
 ActiveContext = 21;
 }
@@ -98,7 +98,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 	ActiveFloatParameter = floatParameter;
 	switch(id)
 	{
-	case 32:
+	case (int)BLAutomation.ActionType.ClickOnLevelupWindow:
 		if(init)
 		{
 			if(AIFClickOnLevelupWindow != null) result = AIFClickOnLevelupWindow(sender);
@@ -109,7 +109,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickClickOnLevelupWindowAction(sender);
 		else result = sender.ActiveAgent.Tick(sender);
 		break;
-	case 40:
+	case (int)BLAutomation.ActionType.LevelupPlaying:
 		if(init)
 		{
 			if(AIFLevelupPlaying != null) result = AIFLevelupPlaying(sender);
@@ -120,7 +120,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		else if(sender.ActiveAgent is BAAutomation_BLAutomation) result = ((BAAutomation_BLAutomation)sender.ActiveAgent).TickLevelupPlayingAction(sender);
 		else result = sender.ActiveAgent.Tick(sender);
 		break;
-	case 46:
+	case (int)BLAutomation.ActionType.Quicksave:
 		if(init)
 		{
 			if(AIFQuicksave != null) result = AIFQuicksave(sender);
@@ -136,7 +136,7 @@ public override BehaveResult TickAgent(int id, bool init, Tree sender, string st
 		result = BehaveResult.Failure;
 		break;
 	}
-	ActiveID = 61;
+	ActiveID = (int)BLAutomation.ActionType.Unknown;
 	ActiveStringParameter = string.Empty;
 	ActiveFloatParameter = 0.0f;
 	return result;
@@ -148,23 +148,23 @@ ActiveStringParameter = stringParameter;
 ActiveFloatParameter = floatParameter;
 switch(id)
 {
-case 32:
+case (int)BLAutomation.ActionType.ClickOnLevelupWindow:
 	if(ARFClickOnLevelupWindow != null) ARFClickOnLevelupWindow(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetClickOnLevelupWindowAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
-case 40:
+case (int)BLAutomation.ActionType.LevelupPlaying:
 	if(ARFLevelupPlaying != null) ARFLevelupPlaying(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetLevelupPlayingAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
-case 46:
+case (int)BLAutomation.ActionType.Quicksave:
 	if(ARFQuicksave != null) ARFQuicksave(sender);
 	else if(sender.ActiveAgent is BAAutomation_BLAutomation) ((BAAutomation_BLAutomation)sender.ActiveAgent).ResetQuicksaveAction(sender);
 	else sender.ActiveAgent.Reset(sender);
 	break;
 }
-ActiveID = 61;
+ActiveID = (int)BLAutomation.ActionType.Unknown;
 ActiveStringParameter = string.Empty;
 ActiveFloatParameter = 0.0f;
 }
@@ -172,13 +172,13 @@ public override bool SetInitForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 32:
+case (int)BLAutomation.ActionType.ClickOnLevelupWindow:
 AIFClickOnLevelupWindow = forward;
 break;
-case 40:
+case (int)BLAutomation.ActionType.LevelupPlaying:
 AIFLevelupPlaying = forward;
 break;
-case 46:
+case (int)BLAutomation.ActionType.Quicksave:
 AIFQuicksave = forward;
 break;
 default:
@@ -190,13 +190,13 @@ public override bool SetTickForward(int id, TickForward forward)
 {
 switch(id)
 {
-case 32:
+case (int)BLAutomation.ActionType.ClickOnLevelupWindow:
 ATFClickOnLevelupWindow = forward;
 break;
-case 40:
+case (int)BLAutomation.ActionType.LevelupPlaying:
 ATFLevelupPlaying = forward;
 break;
-case 46:
+case (int)BLAutomation.ActionType.Quicksave:
 ATFQuicksave = forward;
 break;
 default:
@@ -208,13 +208,13 @@ public override bool SetResetForward(int id, ResetForward forward)
 {
 switch(id)
 {
-case 32:
+case (int)BLAutomation.ActionType.ClickOnLevelupWindow:
 ARFClickOnLevelupWindow = forward;
 break;
-case 40:
+case (int)BLAutomation.ActionType.LevelupPlaying:
 ARFLevelupPlaying = forward;
 break;
-case 46:
+case (int)BLAutomation.ActionType.Quicksave:
 ARFQuicksave = forward;
 break;
 default:
@@ -226,9 +226,9 @@ public override void ReflectForwards(object target)
 {
 if(target != null)
 {
-ReflectForwards(target, 32, "ClickOnLevelupWindowAction");
-ReflectForwards(target, 40, "LevelupPlayingAction");
-ReflectForwards(target, 46, "QuicksaveAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.ClickOnLevelupWindow, "ClickOnLevelupWindowAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.LevelupPlaying, "LevelupPlayingAction");
+ReflectForwards(target, (int)BLAutomation.ActionType.Quicksave, "QuicksaveAction");
 }
 }
 
@@ -282,7 +282,7 @@ private BehaveResult Tick1(Tree sender)
 {
 rst1 = true; SetActiveComponent(1);
 
-BehaveResult __result = sender.TickAgent(40, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = 40; sender.LastTicked = 40; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.LevelupPlaying, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.LevelupPlaying; sender.LastTicked = (int)BLAutomation.ActionType.LevelupPlaying; ;
 init1 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -297,7 +297,7 @@ private void Reset1(Tree sender)
 {
 if(!rst1) return;
 init1 = true;
-sender.ResetAgent(40, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.LevelupPlaying, sender, string.Empty, 0.0f);
 rst1 = false;
 }
 private bool rst2 = false;
@@ -305,7 +305,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent(32, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = 32; sender.LastTicked = 32; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.ClickOnLevelupWindow, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.ClickOnLevelupWindow; sender.LastTicked = (int)BLAutomation.ActionType.ClickOnLevelupWindow; ;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -320,7 +320,7 @@ private void Reset2(Tree sender)
 {
 if(!rst2) return;
 init2 = true;
-sender.ResetAgent(32, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.ClickOnLevelupWindow, sender, string.Empty, 0.0f);
 rst2 = false;
 }
 private bool rst3 = false;
@@ -328,7 +328,7 @@ private BehaveResult Tick3(Tree sender)
 {
 rst3 = true; SetActiveComponent(3);
 
-BehaveResult __result = sender.TickAgent(46, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = 46; sender.LastTicked = 46; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.Quicksave, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.Quicksave; sender.LastTicked = (int)BLAutomation.ActionType.Quicksave; ;
 init3 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -343,7 +343,7 @@ private void Reset3(Tree sender)
 {
 if(!rst3) return;
 init3 = true;
-sender.ResetAgent(46, sender, string.Empty, 0.0f);
+sender.ResetAgent((int)BLAutomation.ActionType.Quicksave, sender, string.Empty, 0.0f);
 rst3 = false;
 }
 #endregion

@@ -13,7 +13,7 @@ init0 = true;
         Behave.Runtime.Core.Init(); // for lazy bootstrapping
         ActiveCollection = collection;
         ActiveContext = 21;
-        LastTickedAction = LastTicked = ActiveID = 61;
+        LastTickedAction = LastTicked = ActiveID = (int)BLAutomation.ActionType.Unknown;
         LastTickedDecorator = 62;
         ActiveComponent = -1;
         TickInit = TickActive = false;
@@ -126,7 +126,7 @@ init0 = true;
         ActiveData = null;
         ActiveAgent = null;
         // Restores the same idle values the constructor sets.
-        LastTickedAction = LastTicked = 61;
+        LastTickedAction = LastTicked = (int)BLAutomation.ActionType.Unknown;
         LastTickedDecorator = 62;
         ActiveContext = 21;
     }
@@ -143,7 +143,7 @@ init0 = true;
         ActiveFloatParameter = floatParameter;
         switch (id)
         {
-        case 53:
+        case (int)BLAutomation.ActionType.SelectRandomTrade:
             if (init)
             {
                 if (AIFSelectRandomTrade != null)
@@ -182,7 +182,7 @@ init0 = true;
             break;
         }
         // Clears the per-call state so it does not carry over into the next node call.
-        ActiveID = 61;
+        ActiveID = (int)BLAutomation.ActionType.Unknown;
         ActiveStringParameter = System.String.Empty;
         ActiveFloatParameter = 0f;
         return result;
@@ -198,7 +198,7 @@ init0 = true;
         ActiveFloatParameter = floatParameter;
         switch (id)
         {
-        case 53:
+        case (int)BLAutomation.ActionType.SelectRandomTrade:
             if (ARFSelectRandomTrade != null)
             {
                 ARFSelectRandomTrade(sender);
@@ -215,7 +215,7 @@ init0 = true;
         default:
             break;
         }
-        ActiveID = 61;
+        ActiveID = (int)BLAutomation.ActionType.Unknown;
         ActiveStringParameter = System.String.Empty;
         ActiveFloatParameter = 0f;
     }
@@ -232,7 +232,7 @@ init0 = true;
     {
         switch (id)
         {
-        case 53:
+        case (int)BLAutomation.ActionType.SelectRandomTrade:
             AIFSelectRandomTrade = forward;
             break;
         default:
@@ -246,7 +246,7 @@ init0 = true;
     {
         switch (id)
         {
-        case 53:
+        case (int)BLAutomation.ActionType.SelectRandomTrade:
             ATFSelectRandomTrade = forward;
             break;
         default:
@@ -259,7 +259,7 @@ init0 = true;
     {
         switch (id)
         {
-        case 53:
+        case (int)BLAutomation.ActionType.SelectRandomTrade:
             ARFSelectRandomTrade = forward;
             break;
         default:
@@ -272,7 +272,7 @@ init0 = true;
     {
         if (target != null)
         {
-            base.ReflectForwards(target, 53, "SelectRandomTradeAction");
+            base.ReflectForwards(target, (int)BLAutomation.ActionType.SelectRandomTrade, "SelectRandomTradeAction");
         }
     }
 
@@ -284,9 +284,9 @@ private Behave.Runtime.BehaveResult Tick0(Behave.Runtime.Tree sender)
     // early.
     rst0 = true;
     SetActiveComponent(0);
-    Behave.Runtime.BehaveResult result = sender.TickAgent(53, init0, sender, "", 0f);
-    sender.LastTickedAction = 53;
-    sender.LastTicked = 53;
+    Behave.Runtime.BehaveResult result = sender.TickAgent((int)BLAutomation.ActionType.SelectRandomTrade, init0, sender, "", 0f);
+    sender.LastTickedAction = (int)BLAutomation.ActionType.SelectRandomTrade;
+    sender.LastTicked = (int)BLAutomation.ActionType.SelectRandomTrade;
     // Only a Running result leaves init0 false, so the next tick skips the init handler and
     // resumes; Success or Failure makes the next tick initialise again.
     init0 = (result != Behave.Runtime.BehaveResult.Running);
@@ -314,7 +314,7 @@ private void Reset0(Behave.Runtime.Tree sender)
     if (!rst0)
         return;
     init0 = true;
-    sender.ResetAgent(53, sender, "", 0f);
+    sender.ResetAgent((int)BLAutomation.ActionType.SelectRandomTrade, sender, "", 0f);
     rst0 = false;
 }
 //---END USER CODE---
