@@ -275,10 +275,6 @@ public class BLAutomation {
         Unknown = 20,
     }
 
-    /// <summary>
-    /// These values are repeated as raw integers in BLAutomationC0.Get, Set and SetForward, so
-    /// renumbering them means updating the case labels 16 and 17 there as well.
-    /// </summary>
     public enum RecordType : int
     {
         HarvestCheckDone = 16,
@@ -390,13 +386,13 @@ class BLAutomationC0 : ICollection {
     /// A pair of get and set delegates per record. When a getter is set, Get reads through it
     /// instead of the stored float.
     /// </summary>
-    GetForward G1;    SetForward S1;
-    GetForward G0;    SetForward S0;
+    GetForward plantCheckDoneGet;    SetForward plantCheckDoneSet;
+    GetForward harvestCheckDoneGet;    SetForward harvestCheckDoneSet;
     /// <summary>
     /// Stored values used when no getter delegate is set. As fields they start at 0.
     /// </summary>
-    float F1;
-    float F0;
+    float plantCheckDone;
+    float harvestCheckDone;
 
     static BLAutomation.RecordType[] sr = new BLAutomation.RecordType[] {
         BLAutomation.RecordType.PlantCheckDone,
@@ -406,14 +402,12 @@ class BLAutomationC0 : ICollection {
     /// <summary>
     /// Returns the value for a record id. A getter delegate, when set, takes precedence over the
     /// stored float. Ids not handled here go to the fallback collection, and with no fallback the
-    /// result is -1. For example, Get(17) with G1 unset returns F1, which is 0 until assigned,
+    /// result is -1. For example, Get(17) with no getter returns plantCheckDone, 0 until assigned,
     /// while Get(99) with fc null returns -1.
     /// </summary>
     public float Get(int id) { switch(id) {
-        // Slot 1 holds PlantCheckDone (17) and slot 0 holds HarvestCheckDone (16). The suffix is a
-        // slot index, not the record id.
-        case 17 /*PlantCheckDone*/: return G1 != null ? G1(this, 17) : F1;
-        case 16 /*HarvestCheckDone*/: return G0 != null ? G0(this, 16) : F0;
+        case (int)BLAutomation.RecordType.PlantCheckDone: return plantCheckDoneGet != null ? plantCheckDoneGet(this, id) : plantCheckDone;
+        case (int)BLAutomation.RecordType.HarvestCheckDone: return harvestCheckDoneGet != null ? harvestCheckDoneGet(this, id) : harvestCheckDone;
     } return fc != null ? fc.Get(id) : -1f; }
 
     /// <summary>
@@ -422,8 +416,8 @@ class BLAutomationC0 : ICollection {
     /// nothing is stored.
     /// </summary>
     public void Set(int id, float value) { switch(id) {
-        case 17 /*PlantCheckDone*/: if(S1 != null) S1(this, 17, value); else F1 = value; return;
-        case 16 /*HarvestCheckDone*/: if(S0 != null) S0(this, 16, value); else F0 = value; return;
+        case (int)BLAutomation.RecordType.PlantCheckDone: if(plantCheckDoneSet != null) plantCheckDoneSet(this, id, value); else plantCheckDone = value; return;
+        case (int)BLAutomation.RecordType.HarvestCheckDone: if(harvestCheckDoneSet != null) harvestCheckDoneSet(this, id, value); else harvestCheckDone = value; return;
     } if(fc != null) fc.Set(id, value); }
 
     /// <summary>
@@ -431,7 +425,7 @@ class BLAutomationC0 : ICollection {
     /// the fallback collection, and with no fallback the result is false.
     /// </summary>
     public bool SetForward(int id, GetForward get, SetForward set) { switch(id) {
-        case 17 /*PlantCheckDone*/: G1 = get; S1 = set; return true;
-        case 16 /*HarvestCheckDone*/: G0 = get; S0 = set; return true;
+        case (int)BLAutomation.RecordType.PlantCheckDone: plantCheckDoneGet = get; plantCheckDoneSet = set; return true;
+        case (int)BLAutomation.RecordType.HarvestCheckDone: harvestCheckDoneGet = get; harvestCheckDoneSet = set; return true;
     } return fc != null && fc.SetForward(id, get, set); }
 }
