@@ -306,7 +306,7 @@ private BehaveResult Tick1(Tree sender)
 {
 rst1 = true; SetActiveComponent(1);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.HasWorldDecor, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.HasWorldDecor; sender.LastTicked = (int)BLAutomation.ActionType.HasWorldDecor; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.HasWorldDecor, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.HasWorldDecor; sender.LastTicked = (int)BLAutomation.ActionType.HasWorldDecor;
 // While the action reports Running, init stays false so the next tick skips the init handler. It
 // becomes true again when the action finishes or is reset.
 init1 = (__result != BehaveResult.Running);
@@ -332,7 +332,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.CollectWorldDecor, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.CollectWorldDecor; sender.LastTicked = (int)BLAutomation.ActionType.CollectWorldDecor; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.CollectWorldDecor, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.CollectWorldDecor; sender.LastTicked = (int)BLAutomation.ActionType.CollectWorldDecor;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -355,7 +355,7 @@ private BehaveResult Tick3(Tree sender)
 {
 rst3 = true; SetActiveComponent(3);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.ShouldCollectWorldDecor, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.ShouldCollectWorldDecor; sender.LastTicked = (int)BLAutomation.ActionType.ShouldCollectWorldDecor; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.ShouldCollectWorldDecor, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.ShouldCollectWorldDecor; sender.LastTicked = (int)BLAutomation.ActionType.ShouldCollectWorldDecor;
 init3 = (__result != BehaveResult.Running);
 switch(__result)
 {

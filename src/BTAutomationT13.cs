@@ -264,7 +264,7 @@ private BehaveResult Tick1(Tree sender)
 {
 rst1 = true; SetActiveComponent(1);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.CanResizeStorage, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.CanResizeStorage; sender.LastTicked = (int)BLAutomation.ActionType.CanResizeStorage; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.CanResizeStorage, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.CanResizeStorage; sender.LastTicked = (int)BLAutomation.ActionType.CanResizeStorage;
 // Init is cleared while the action is Running, so the init handler is not repeated on later ticks
 // of the same run.
 init1 = (__result != BehaveResult.Running);
@@ -290,7 +290,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.ResizeStorage, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.ResizeStorage; sender.LastTicked = (int)BLAutomation.ActionType.ResizeStorage; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.ResizeStorage, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.ResizeStorage; sender.LastTicked = (int)BLAutomation.ActionType.ResizeStorage;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {

@@ -302,7 +302,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.Plant, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.Plant; sender.LastTicked = (int)BLAutomation.ActionType.Plant; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.Plant, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.Plant; sender.LastTicked = (int)BLAutomation.ActionType.Plant;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {

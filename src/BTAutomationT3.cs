@@ -319,7 +319,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.SelectVTCollectContract, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.SelectVTCollectContract; sender.LastTicked = (int)BLAutomation.ActionType.SelectVTCollectContract; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.SelectVTCollectContract, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.SelectVTCollectContract; sender.LastTicked = (int)BLAutomation.ActionType.SelectVTCollectContract;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -342,7 +342,7 @@ private BehaveResult Tick3(Tree sender)
 {
 rst3 = true; SetActiveComponent(3);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.SelectRandomCollectContract, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.SelectRandomCollectContract; sender.LastTicked = (int)BLAutomation.ActionType.SelectRandomCollectContract; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.SelectRandomCollectContract, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.SelectRandomCollectContract; sender.LastTicked = (int)BLAutomation.ActionType.SelectRandomCollectContract;
 init3 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -365,7 +365,7 @@ private BehaveResult Tick4(Tree sender)
 {
 rst4 = true; SetActiveComponent(4);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.CanStoreItem, init4, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.CanStoreItem; sender.LastTicked = (int)BLAutomation.ActionType.CanStoreItem; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.CanStoreItem, init4, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.CanStoreItem; sender.LastTicked = (int)BLAutomation.ActionType.CanStoreItem;
 init4 = (__result != BehaveResult.Running);
 switch(__result)
 {

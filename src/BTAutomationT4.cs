@@ -248,7 +248,7 @@ private BehaveResult Tick1(Tree sender)
 {
 rst1 = true; SetActiveComponent(1);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.SelectVTStartContract, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.SelectVTStartContract; sender.LastTicked = (int)BLAutomation.ActionType.SelectVTStartContract; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.SelectVTStartContract, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.SelectVTStartContract; sender.LastTicked = (int)BLAutomation.ActionType.SelectVTStartContract;
 init1 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -271,7 +271,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.TestStartContract, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.TestStartContract; sender.LastTicked = (int)BLAutomation.ActionType.TestStartContract; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.TestStartContract, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.TestStartContract; sender.LastTicked = (int)BLAutomation.ActionType.TestStartContract;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {

@@ -282,7 +282,7 @@ private BehaveResult Tick1(Tree sender)
 {
 rst1 = true; SetActiveComponent(1);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.NeedToOpen, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.NeedToOpen; sender.LastTicked = (int)BLAutomation.ActionType.NeedToOpen; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.NeedToOpen, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.NeedToOpen; sender.LastTicked = (int)BLAutomation.ActionType.NeedToOpen;
 init1 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -305,7 +305,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.SelectToOpen, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.SelectToOpen; sender.LastTicked = (int)BLAutomation.ActionType.SelectToOpen; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.SelectToOpen, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.SelectToOpen; sender.LastTicked = (int)BLAutomation.ActionType.SelectToOpen;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -328,7 +328,7 @@ private BehaveResult Tick3(Tree sender)
 {
 rst3 = true; SetActiveComponent(3);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.Open, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.Open; sender.LastTicked = (int)BLAutomation.ActionType.Open; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.Open, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.Open; sender.LastTicked = (int)BLAutomation.ActionType.Open;
 init3 = (__result != BehaveResult.Running);
 switch(__result)
 {

@@ -282,7 +282,7 @@ private BehaveResult Tick1(Tree sender)
 {
 rst1 = true; SetActiveComponent(1);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.LevelupPlaying, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.LevelupPlaying; sender.LastTicked = (int)BLAutomation.ActionType.LevelupPlaying; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.LevelupPlaying, init1, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.LevelupPlaying; sender.LastTicked = (int)BLAutomation.ActionType.LevelupPlaying;
 init1 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -305,7 +305,7 @@ private BehaveResult Tick2(Tree sender)
 {
 rst2 = true; SetActiveComponent(2);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.ClickOnLevelupWindow, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.ClickOnLevelupWindow; sender.LastTicked = (int)BLAutomation.ActionType.ClickOnLevelupWindow; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.ClickOnLevelupWindow, init2, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.ClickOnLevelupWindow; sender.LastTicked = (int)BLAutomation.ActionType.ClickOnLevelupWindow;
 init2 = (__result != BehaveResult.Running);
 switch(__result)
 {
@@ -328,7 +328,7 @@ private BehaveResult Tick3(Tree sender)
 {
 rst3 = true; SetActiveComponent(3);
 
-BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.Quicksave, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.Quicksave; sender.LastTicked = (int)BLAutomation.ActionType.Quicksave; ;
+BehaveResult __result = sender.TickAgent((int)BLAutomation.ActionType.Quicksave, init3, sender, string.Empty, 0.0f); sender.LastTickedAction = (int)BLAutomation.ActionType.Quicksave; sender.LastTicked = (int)BLAutomation.ActionType.Quicksave;
 init3 = (__result != BehaveResult.Running);
 switch(__result)
 {
